@@ -1,0 +1,112 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using WelmeRex.DrawUtil.DrawUtils;
+
+namespace WelmeRex.ShapeLib.VEShapeMolds
+{
+    public class VEShapeMold : IVEShapeMold
+    {
+        /// <summary>
+        /// Applies to all molds at once. It must not change while molds exist, because molds built
+        /// in one mode leave the other mode's field null.
+        /// </summary>
+        public static bool IsRegionSave;
+
+        protected Region rgn_mold;
+        protected RegionData rd_mold;
+        protected Rectangle rect_mold = Rectangle.Empty;
+
+        /// <summary>
+        /// 形状を包含する矩形
+        /// </summary>
+        public Rectangle RectArea { get { return rect_mold; } }
+
+        /// <summary>
+        /// Replaces any earlier outline. The bounding box comes from the path bounds converted to
+        /// integers.
+        /// </summary>
+        public void SetMold(GraphicsPath gp)
+        {
+            DestroyMold();
+            var arg_rgn = new Region(gp);
+            this.rect_mold = RectUtil.RectF2Rect(gp.GetBounds());
+            if (IsRegionSave)
+            {
+                // Save mode keeps only the compact serialized data and frees the GDI region. Each
+                // check then rebuilds a temporary region.
+                this.rd_mold = arg_rgn.GetRegionData();
+                arg_rgn.Dispose();
+            }
+            else
+            {
+                this.rgn_mold = arg_rgn;
+            }
+        }
+
+        public virtual void DestroyMold()
+        {
+            // An empty box intersects nothing, so a destroyed mold never passes RectCheck.
+            rect_mold = Rectangle.Empty;
+            if (rgn_mold != null)
+            {
+                rgn_mold.Dispose();
+                rgn_mold = null;
+            }
+            rd_mold = null;
+        }
+
+        public bool RectCheck(Rectangle rect)
+        {
+            if (this.rect_mold.IntersectsWith(rect))
+                return true;
+            return false;
+        }
+
+        /// <summary>
+        /// Tests against the outline itself, not the box. The region is rebuilt and disposed on
+        /// each call in save mode.
+        /// </summary>
+        public bool RegionCheck(Rectangle rect)
+        {
+            if (IsRegionSave)
+            {
+                using (var rgn = new Region(rd_mold))
+                {
+                    return rgn.IsVisible(rect);
+                }
+            }
+            else
+            {
+                return this.rgn_mold.IsVisible(rect);
+            }
+        }
+
+        /// <summary>
+        /// Adds this outline into arg_rgn. arg_rgn is owned and disposed by the caller, not by this
+        /// mold.
+        /// </summary>
+        public void UnionRegion(Region arg_rgn)
+        {
+            if (IsRegionSave)
+            {
+                using (var rgn = new Region(rd_mold))
+                {
+                    arg_rgn.Union(rgn);
+                }
+            }
+            else
+            {
+                arg_rgn.Union(this.rgn_mold);
+            }
+        }
+
+        #region IDisposable メンバ
+
+        public virtual void Dispose()
+        {
+            DestroyMold();
+        }
+
+        #endregion
+    }
+}

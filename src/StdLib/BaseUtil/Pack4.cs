@@ -1,0 +1,27 @@
+namespace WelmeRex.StdLib.BaseUtil
+{
+    /// <summary>
+    /// Mutable holder for four values; with no arguments every member stays at its default.
+    /// </summary>
+    public class Pack4<T1, T2, T3, T4>
+    {
+        public Pack4()
+        { }
+
+        public Pack4(T1 t1, T2 t2, T3 t3, T4 t4)
+        {
+            this.Member1 = t1;
+            this.Member2 = t2;
+            this.Member3 = t3;
+            this.Member4 = t4;
+        }
+
+        public T1 Member1 { get; set; }
+
+        public T2 Member2 { get; set; }
+
+        public T3 Member3 { get; set; }
+
+        public T4 Member4 { get; set; }
+    }
+}
