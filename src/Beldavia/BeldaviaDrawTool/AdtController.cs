@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using WelmeRex.FW.Mvcc;
 
 using WelmeRex.Beldavia.BeldaviaShapeCommons;
-using WelmeRex.Beldavia.BeldaviaTiles;
 using WelmeRex.DrawUtil.PageSettings;
 using WelmeRex.ShapeLib.VEShapes;
 using WelmeRex.StdLib.ExCollections;

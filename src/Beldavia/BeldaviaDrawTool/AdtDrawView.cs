@@ -3,19 +3,16 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using WelmeRex.FW.ObserverPattern;
 using WelmeRex.FW.Mvcc;
 using WelmeRex.Beldavia.BeldaviaShapeCommons;
 using WelmeRex.DrawUtil;
 using WelmeRex.DrawUtil.GdiUtils;
 using WelmeRex.DrawUtil.DrawFW;
-using WelmeRex.GuiLib.UtilForms;
 using WelmeRex.GuiLib.PropertySheets;
 using WelmeRex.Beldavia.BeldaviaShapes;
 using WelmeRex.DrawUtil.DrawUtils;
 using WelmeRex.ShapeLib.VEShapes;
 using WelmeRex.ShapeLib.VEShapeMolds;
-using WelmeRex.ShapeLib.VEShapeMolds.VEShapeMoldCommons;
 using WelmeRex.ShapeLib.VEShapeCommons;
 using WelmeRex.GuiLib.DrawingGrids;
 using WelmeRex.DrawUtil.LogicalScalings;
@@ -1622,7 +1619,7 @@ namespace WelmeRex.Beldavia.BeldaviaDrawTool
         protected bool VertexAdd(VEShape shp, Rectangle rectLP, Point ptDP)
         {
             //
-            var selvex = vert_picker.PickupVertex(shp, rectLP);
+            var selvex = vert_picker.PickupVertex(shp, rectLP, false);
             if (selvex == null)
             {
                 return false;

@@ -2,14 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 
 using WelmeRex.StdLib.BaseUtil;
-using WelmeRex.StdLib.GeoUtil;
 
-using WelmeRex.ShapeLib.Plots;
 using WelmeRex.ShapeLib.VEShapes;
 
 using WelmeRex.Beldavia.BeldaviaShapeCommons;
 using WelmeRex.Beldavia.BeldaviaShapes;
-using WelmeRex.Beldavia.BeldaviaDataRelay;
 
 namespace WelmeRex.Beldavia.BeldaviaDrawTool
 {

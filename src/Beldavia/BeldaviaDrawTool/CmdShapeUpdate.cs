@@ -1,10 +1,8 @@
 using System;
 
 using WelmeRex.StdLib.BaseUtil;
-using WelmeRex.StdLib.GeoUtil;
 
 using WelmeRex.ShapeLib.VEShapes;
-using WelmeRex.ShapeLib.DocShapes;
 
 using WelmeRex.Beldavia.BeldaviaShapeCommons;
 using WelmeRex.Beldavia.BeldaviaShapes;

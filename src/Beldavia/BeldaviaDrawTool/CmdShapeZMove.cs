@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using WelmeRex.StdLib.GeoUtil;
 
 using WelmeRex.Beldavia.BeldaviaShapeCommons;
 using WelmeRex.Beldavia.BeldaviaShapes;
 
-using WelmeRex.ShapeLib.Plots;
 using WelmeRex.ShapeLib.VEShapes;
-using WelmeRex.ShapeLib.DocShapes;
 
 namespace WelmeRex.Beldavia.BeldaviaDrawTool
 {

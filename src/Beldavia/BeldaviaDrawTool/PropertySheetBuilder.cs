@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using WelmeRex.XmlUtil.XmlIO;
-using WelmeRex.XmlUtil.XmlLogger;
 using WelmeRex.Beldavia.BeldaviaShapeCommons;
 
 namespace WelmeRex.Beldavia.BeldaviaDrawTool

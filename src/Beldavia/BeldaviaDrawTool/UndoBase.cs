@@ -5,7 +5,6 @@ using System.Text;
 using System.Drawing;
 using WelmeRex.StdLib.BaseUtil;
 using WelmeRex.StdLib.ExIOs;
-using WelmeRex.UndoReStore;
 using WelmeRex.Beldavia.BeldaviaShapeCommons;
 using WelmeRex.ShapeLib;
 using WelmeRex.ShapeLib.VEShapes;

@@ -107,7 +107,7 @@ namespace WelmeRex.Beldavia.BeldaviaShapeCommons
 			// The target rectangle is in device pixels, so the world transform cannot scale the
 			// page; the last argument asks for print-quality rendering on every target except the
 			// editor.
-			edge_pdfrc.PdfDoc.Render(edge_pdfrc.PdfPageNo, RefGraphics, dpix, dpiy, rc_device, DrawTarget != VEShapeDrawer.DrawTargets.Editor);
+			edge_pdfrc.PdfDoc.Render(edge_pdfrc.PdfPageNo, RefGraphics, dpix, dpiy, rc_device, DrawTarget != VEShapeDrawer.DrawTargets.Display);
 		}
 		#endregion // 描画処理(UI)
 	}

@@ -4,7 +4,6 @@ using System.Linq;
 
 using System.Drawing;
 
-using WelmeRex.StdLib.ExGeometry;
 
 using WelmeRex.ShapeLib.VEShapes;
 
@@ -148,7 +147,7 @@ namespace WelmeRex.Beldavia.BeldaviaShapes {
             if (pi >= 0)
             {
                 string pvid = edge.VertexIDs[pi];
-                VEVertex v = Vertexes.GetByID(pvid);
+                VEVertex v = (VEVertex)Vertexes.GetByID(pvid);
                 Point p = v.GetPos(this);
                 // A point is deletable only when it lies exactly on a neighbour's position, as
                 // after dragging it onto that neighbour.
@@ -162,7 +161,7 @@ namespace WelmeRex.Beldavia.BeldaviaShapes {
             if (ni < edge.VertexIDs.Count)
             {
                 string nvid = edge.VertexIDs[ni];
-                VEVertex v = Vertexes.GetByID(nvid);
+                VEVertex v = (VEVertex)Vertexes.GetByID(nvid);
                 Point p = v.GetPos(this);
                 if (p == pt)
                 {

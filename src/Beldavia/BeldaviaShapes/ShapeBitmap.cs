@@ -8,7 +8,6 @@ using System.Reflection;
 
 using System.Windows.Forms;
 
-using WelmeRex.StdLib.ExGraphics2D;
 using WelmeRex.StdLib.ExIOs;
 using WelmeRex.StdLib.ExCollections;
 

@@ -6,8 +6,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Drawing;
 
-using WelmeRex.StdLib.ExGeometry;
-using WelmeRex.StdLib.ExGraphics2D;
 using WelmeRex.StdLib.ExIOs;
 using WelmeRex.StdLib.ExCollections;
 
@@ -239,7 +237,7 @@ namespace WelmeRex.Beldavia.BeldaviaShapes
             }
 
             string pvid = edge.VertexIDs[pi];
-            VEVertex v = Vertexes.GetByID(pvid);
+            VEVertex v = (VEVertex)Vertexes.GetByID(pvid);
             Point p = v.GetPos(this);
             if (p == pt)
             {
@@ -252,7 +250,7 @@ namespace WelmeRex.Beldavia.BeldaviaShapes
                 ni = 0;
             }
             string nvid = edge.VertexIDs[ni];
-            v = Vertexes.GetByID(nvid);
+            v = (VEVertex)Vertexes.GetByID(nvid);
             p = v.GetPos(this);
             if (p == pt)
             {

@@ -6,8 +6,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Drawing;
 
-using WelmeRex.StdLib.ExGeometry;
-using WelmeRex.StdLib.ExGraphics2D;
 using WelmeRex.StdLib.ExIOs;
 using WelmeRex.StdLib.ExCollections;
 

@@ -9,8 +9,6 @@ using System.Reflection;
 using System.Drawing;
 using System.Windows.Forms;
 
-using WelmeRex.StdLib.ExGeometry;
-using WelmeRex.StdLib.ExGraphics2D;
 using WelmeRex.StdLib.ExIOs;
 using WelmeRex.StdLib.ExCollections;
 

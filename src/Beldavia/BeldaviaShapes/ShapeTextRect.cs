@@ -9,7 +9,7 @@ using WelmeRex.ShapeLib.VEShapes;
 using WelmeRex.ShapeLib.VEShapeElements;
 using WelmeRex.Beldavia.BeldaviaCommons;
 using WelmeRex.Beldavia.BeldaviaShapeCommons;
-using WelmeRex.StdLib.ExIOs.NullSerialize;
+using WelmeRex.StdLib.ExIOs;
 
 namespace WelmeRex.Beldavia.BeldaviaShapes
 {

@@ -237,8 +237,29 @@ namespace WelmeRex.ShapeLib.VEShapeCommons {
             get;
         }
         System.Drawing.Point[] GetVertexPointByEdge(WelmeRex.ShapeLib.VEShapeCommons.IVEEdge edge);
+        /// <summary>
+        /// The EdgeFeat values that the mold creator tells apart, taken from VEConst.EdgeTypes.
+        /// </summary>
+        public static class Features {
+            public const int Unknown = (int)VEConst.EdgeTypes.Undefined;
+            public const int Lines = (int)VEConst.EdgeTypes.Lines;
+            public const int Polygon = (int)VEConst.EdgeTypes.Polygon;
+            public const int Curve = (int)VEConst.EdgeTypes.Curve;
+            public const int CurveClosed = (int)VEConst.EdgeTypes.ClosedCurve;
+            public const int RectangleRC = (int)VEConst.EdgeTypes.RectangleRC;
+            public const int EllipseRC = (int)VEConst.EdgeTypes.EllipseRC;
+            public const int TextRC = (int)VEConst.EdgeTypes.TextRect;
+            public const int TextP2 = (int)VEConst.EdgeTypes.TextP2;
+            public const int MetafileRC = (int)VEConst.EdgeTypes.MetafileRC;
+            public const int BitmapRC = (int)VEConst.EdgeTypes.BitmapRC;
+            public const int BitmapCP = (int)VEConst.EdgeTypes.BitmapCP;
+            public const int RectangleCP = (int)VEConst.EdgeTypes.RectangleElemCP;
+        }
     }
     public interface IVEVertex {
+        string Uid {
+            get;
+        }
         /// <summary>
         /// RawPos is the stored value. GetPos and SetPos take the owning shape, so the position
         /// they use can depend on that shape.

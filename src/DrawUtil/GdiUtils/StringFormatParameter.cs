@@ -3,7 +3,6 @@ namespace WelmeRex.DrawUtil.GdiUtils {
     using System.Drawing;
     using System.ComponentModel;
 
-    using WelmeRex.Utils;
 
     /// <summary>
     /// 文字列書式の変更を容易にするためのクラス

@@ -6,10 +6,8 @@ using System.Drawing.Printing;
 using WelmeRex.StdLib.BaseUtil;
 using WelmeRex.DrawUtil.DrawFW;
 using WelmeRex.DrawUtil.DrawUtils;
-using WelmeRex.DrawUtil.DrawResources;
 using WelmeRex.DrawUtil.DrawParameters;
 using WelmeRex.DrawUtil.GdiUtils;
-using WelmeRex.DrawUtil.GdiPlusUtils;
 
 using WelmeRex.ShapeLib.VEShapeCommons;
 using WelmeRex.ShapeLib.VEShapes;
@@ -242,7 +240,7 @@ namespace WelmeRex.ShapeLib.VEShapeDraws
 			// is not Nothing.
 			if (tp == null) { return false; }
 			if (tp.Enclose == null) { return false; }
-			if (tp.Enclose.EncloseType == VETpEnclose.EncloseTypes.Nothing) { return false; }
+			if (tp.Enclose.EncloseType == VETpEnclose.Encloses.Nothing) { return false; }
 			return true;
 		}
 

@@ -6,7 +6,6 @@ using WelmeRex.ShapeLib;
 using WelmeRex.ShapeLib.VEShapeCommons;
 using WelmeRex.DrawUtil.DrawFW;
 using WelmeRex.ShapeLib.VEShapeMolds;
-using WelmeRex.ShapeLib.VEShapeFunctions;
 using WelmeRex.DrawUtil.DrawUtils;
 using System.Drawing.Text;
 

@@ -2,6 +2,7 @@ using System.Drawing;
 using System;
 
 using WelmeRex.DrawUtil.DrawUtils;
+using DrawUtils = WelmeRex.DrawUtil.DrawUtils;
 using WelmeRex.DrawUtil.DrawFW;
 using WelmeRex.ShapeLib.VEShapeCommons;
 using WelmeRex.ShapeLib.VEShapes;
@@ -80,7 +81,7 @@ namespace WelmeRex.ShapeLib.VEShapeDraws
 			if (!IsVisible(vert)) return;
 
 			// Both branches call OnDrawDefault, so Controllable does not change the result.
-			bool locked = vert.Controllable;
+			bool locked = vert.Controllable > 0;
 			if (locked) {
 				Point p = vert.GetPos(shp);
 				OnDrawDefault(ref_g, p);

@@ -6,6 +6,7 @@ using WelmeRex.ShapeLib.VEShapeEdits;
 using WelmeRex.ShapeLib.VEShapeCommons;
 using WelmeRex.ShapeLib.VEShapeMolds;
 using WelmeRex.DrawUtil.DrawUtils;
+using DrawUtils = WelmeRex.DrawUtil.DrawUtils;
 
 
 namespace WelmeRex.ShapeLib.VEShapeEdits

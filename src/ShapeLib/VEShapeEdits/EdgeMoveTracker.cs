@@ -9,7 +9,6 @@ using WelmeRex.ShapeLib.VEShapeMolds;
 using WelmeRex.DrawUtil.GdiUtils;
 using WelmeRex.DrawUtil.DrawUtils;
 using WelmeRex.DrawUtil.DrawFW;
-using WelmeRex.ShapeLib.VEShapeBaseMolds;
 
 namespace WelmeRex.ShapeLib.VEShapeEdits
 {

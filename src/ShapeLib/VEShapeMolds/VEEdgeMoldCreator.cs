@@ -191,7 +191,7 @@ namespace WelmeRex.ShapeLib.VEShapeMolds
         {
             // Null text or enclose settings mean no enclose.
             if (tp == null || tp.Enclose == null) return false;
-            return tp.Enclose.EncloseType != VETpEnclose.EncloseTypes.None;
+            return tp.Enclose.EncloseType != VETpEnclose.Encloses.Nothing;
         }
 
         public virtual Pen GetPen(VETpEnclose tpe)

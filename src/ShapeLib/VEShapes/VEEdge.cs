@@ -6,7 +6,6 @@ using System.Drawing;
 using WelmeRex.StdLib.BaseUtil;
 using WelmeRex.StdLib.ExIOs;
 using WelmeRex.StdLib.UniqueIDs;
-using WelmeRex.StdLib.ObjDomains;
 
 using WelmeRex.ShapeLib.VEShapeCommons;
 
@@ -65,6 +64,27 @@ namespace WelmeRex.ShapeLib.VEShapes
 		public virtual int EdgeFeat
 		{
 			get { return 0; }
+		}
+
+		/// <summary>
+		/// The EdgeFeat values that the drawer tells apart, taken from VEConst.EdgeTypes.
+		/// </summary>
+		public static class Features
+		{
+			public const int Line = (int)VEConst.EdgeTypes.Line;
+			public const int Lines = (int)VEConst.EdgeTypes.Lines;
+			public const int Polygon = (int)VEConst.EdgeTypes.Polygon;
+			public const int Curve = (int)VEConst.EdgeTypes.Curve;
+			public const int ClosedCurve = (int)VEConst.EdgeTypes.ClosedCurve;
+			public const int RectangleRC = (int)VEConst.EdgeTypes.RectangleRC;
+			public const int EllipseRC = (int)VEConst.EdgeTypes.EllipseRC;
+			public const int TextRC = (int)VEConst.EdgeTypes.TextRect;
+			public const int TextP2 = (int)VEConst.EdgeTypes.TextP2;
+			public const int Metafile = (int)VEConst.EdgeTypes.MetafileRC;
+			public const int Bitmap = (int)VEConst.EdgeTypes.BitmapRC;
+			public const int BitmapCP = (int)VEConst.EdgeTypes.BitmapCP;
+			public const int RectangleRC_SoftEdge = (int)VEConst.EdgeTypes.ExtraRectRC;
+			public const int CommandList = (int)VEConst.EdgeTypes.Group;
 		}
 
         public IVEShape RefShape

@@ -7,7 +7,6 @@ using System.Drawing.Imaging;
 using WelmeRex.StdLib.BaseUtil;
 using WelmeRex.StdLib.ExIOs;
 using WelmeRex.StdLib.UniqueIDs;
-using WelmeRex.StdLib.ObjDomains;
 
 using WelmeRex.ShapeLib.VEShapeCommons;
 

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 
-using WelmeRex.StdLib.SLVers;
 using WelmeRex.DrawUtil.DrawParameters;
-using WelmeRex.DrawUtil.DrawTools;
 using WelmeRex.DrawUtil.GdiUtils;
-using WelmeRex.DrawUtil.AaUtils;
 using WelmeRex.ShapeLib.VEShapeCommons;
-using WelmeRex.ShapeLib.VEHitTools;
 using WelmeRex.StdLib.ExIOs;
 
 namespace WelmeRex.ShapeLib.VEShapes

@@ -6,15 +6,10 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 
 
-using WelmeRex.StdLib.SLVers;
 using WelmeRex.DrawUtil.DrawParameters;
-using WelmeRex.DrawUtil.DrawTools;
 using WelmeRex.DrawUtil.GdiUtils;
-using WelmeRex.DrawUtil.AaUtils;
 using WelmeRex.ShapeLib.VEShapeCommons;
-using WelmeRex.ShapeLib.VEHitTools;
 using WelmeRex.StdLib.ExIOs;
-using WelmeRex.StdLib.AaLibSL;
 
 namespace WelmeRex.ShapeLib.VEShapes
 {

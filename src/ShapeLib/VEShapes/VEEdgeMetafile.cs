@@ -5,16 +5,10 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
 
-using WelmeRex.StdLib.SLVers;
 using WelmeRex.DrawUtil.DrawParameters;
-using WelmeRex.DrawUtil.DrawTools;
 using WelmeRex.DrawUtil.GdiUtils;
-using WelmeRex.DrawUtil.AaUtils;
 using WelmeRex.ShapeLib.VEShapeCommons;
-using WelmeRex.ShapeLib.VEHitTools;
 using WelmeRex.StdLib.ExIOs;
-using WelmeRex.StdLib.AaLibSL;
-using WelmeRex.DrawUtil.AaUtils.AaTools.Gdi2DTools;
 using WelmeRex.DrawUtil.MetafileTools;
 
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using WelmeRex.StdLib.BaseUtil;
 using WelmeRex.StdLib.UniqueIDs;
-using WelmeRex.StdLib.ExArrays;
 using WelmeRex.StdLib.ExCollections;
 using WelmeRex.DrawUtil.DrawParameters;
 using WelmeRex.DrawUtil.GdiUtils;

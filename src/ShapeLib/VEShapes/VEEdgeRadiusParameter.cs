@@ -5,7 +5,6 @@ using System.IO;
 
 using WelmeRex.StdLib.BaseUtil;
 using WelmeRex.StdLib.UniqueIDs;
-using WelmeRex.StdLib.ExArrays;
 using WelmeRex.StdLib.ExCollections;
 using WelmeRex.StdLib.ExIOs;
 using WelmeRex.DrawUtil.DrawParameters;

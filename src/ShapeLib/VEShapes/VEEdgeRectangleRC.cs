@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using WelmeRex.StdLib.BaseUtil;
 using WelmeRex.StdLib.UniqueIDs;
-using WelmeRex.StdLib.ExArrays;
 using WelmeRex.StdLib.ExCollections;
 using WelmeRex.DrawUtil.GdiUtils;
 using WelmeRex.ShapeLib.VEShapeCommons;
@@ -52,7 +51,7 @@ namespace WelmeRex.ShapeLib.VEShapes
 
 			GdiBrushParam = new BrushParameter( );
 			GdiBrushParam.ForeColor = Color.White;
-			FillParam = new FillParameter( );
+			FillParam = new DrawUtil.DrawParameters.FillParameter( );
 			FillParam.SetDrawFlagFill( true );
 			FillParam.SetDrawFlagFrame( true );
 		}

@@ -5,7 +5,6 @@ using WelmeRex.ShapeLib.VEShapeCommons;
 using WelmeRex.StdLib.BaseUtil;
 using WelmeRex.StdLib.ExIOs;
 using WelmeRex.StdLib.UniqueIDs;
-using WelmeRex.DrawUtil.DrawInfo;
 using WelmeRex.DrawUtil.GdiUtils;
 
 namespace WelmeRex.ShapeLib.VEShapes {

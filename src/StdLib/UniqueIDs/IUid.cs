@@ -1,0 +1,10 @@
+namespace WelmeRex.StdLib.UniqueIDs
+{
+    /// <summary>
+    /// An object identified by a unique id.
+    /// </summary>
+    public interface IUid<T>
+    {
+        T Uid { get; set; }
+    }
+}
