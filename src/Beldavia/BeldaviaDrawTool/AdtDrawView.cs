@@ -375,6 +375,8 @@ namespace WelmeRex.Beldavia.BeldaviaDrawTool
         public bool CanPaste()
         {
             var iData = Clipboard.GetDataObject();
+            // Mono returns null for an empty clipboard, where Windows returns an empty data object.
+            if (iData == null) { return false; }
             var fmtstr = iData.GetFormats();
             var fmtstr_s = iData.GetFormats(true);
             //
