@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using WelmeRex.DrawUtil.DrawUtils;
@@ -11,6 +12,31 @@ namespace WelmeRex.ShapeLib.VEShapeMolds
         /// in one mode leave the other mode's field null.
         /// </summary>
         public static bool IsRegionSave;
+
+        /// <summary>
+        /// Regions are kept at 1/MoldScale of the logical units. Mono's libgdiplus tests a region
+        /// through a bitmap of its bounds and aborts when that bitmap passes 256 KB, which a
+        /// shape of a few centimetres in 0.01 mm units already does.
+        /// </summary>
+        protected const int MoldScale = 32;
+
+        protected static Region CreateRegion(GraphicsPath gp)
+        {
+            var rgn = new Region(gp);
+            using (var mat = new Matrix())
+            {
+                mat.Scale(1.0f / MoldScale, 1.0f / MoldScale);
+                rgn.Transform(mat);
+            }
+            return rgn;
+        }
+
+        protected static Rectangle ToMoldRect(Rectangle rect)
+        {
+            return Rectangle.FromLTRB(
+                (int)Math.Floor((double)rect.Left / MoldScale), (int)Math.Floor((double)rect.Top / MoldScale),
+                (int)Math.Ceiling((double)rect.Right / MoldScale), (int)Math.Ceiling((double)rect.Bottom / MoldScale));
+        }
 
         protected Region rgn_mold;
         protected RegionData rd_mold;
@@ -28,7 +54,7 @@ namespace WelmeRex.ShapeLib.VEShapeMolds
         public void SetMold(GraphicsPath gp)
         {
             DestroyMold();
-            var arg_rgn = new Region(gp);
+            var arg_rgn = CreateRegion(gp);
             this.rect_mold = RectUtil.RectF2Rect(gp.GetBounds());
             if (IsRegionSave)
             {
@@ -72,12 +98,12 @@ namespace WelmeRex.ShapeLib.VEShapeMolds
             {
                 using (var rgn = new Region(rd_mold))
                 {
-                    return rgn.IsVisible(rect);
+                    return rgn.IsVisible(ToMoldRect(rect));
                 }
             }
             else
             {
-                return this.rgn_mold.IsVisible(rect);
+                return this.rgn_mold.IsVisible(ToMoldRect(rect));
             }
         }
 

@@ -43,7 +43,7 @@ namespace WelmeRex.ShapeLib.VEShapeMolds
 
             foreach (var gp in gps)
             {
-                var rgn_inst = new Region(gp);
+                var rgn_inst = CreateRegion(gp);
 
                 if (IsRegionSave)
                 {
@@ -97,7 +97,7 @@ namespace WelmeRex.ShapeLib.VEShapeMolds
         protected int pickPartRgn(Rectangle rectLP)
         {
             // 線分に沿ったパーツかどうか判定
-            return rgn_polyline_molds.FindIndex(rgn => rgn.IsVisible(rectLP));
+            return rgn_polyline_molds.FindIndex(rgn => rgn.IsVisible(ToMoldRect(rectLP)));
         }
 
         protected int pickPartRD(Rectangle rectLP)
@@ -109,7 +109,7 @@ namespace WelmeRex.ShapeLib.VEShapeMolds
                {
                    using (var rgn = new Region(rd))
                    {
-                        return rgn.IsVisible(rectLP);
+                        return rgn.IsVisible(ToMoldRect(rectLP));
                    }
                });
         }
