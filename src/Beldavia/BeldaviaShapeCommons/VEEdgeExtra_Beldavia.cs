@@ -101,8 +101,10 @@ namespace WelmeRex.Beldavia.BeldaviaShapeCommons
 				new Point(rc.Right, rc.Bottom),
 			};
 			// Converts the shape's corners from world (logical) coordinates to device pixels,
-			// because the PDF renderer takes a device rectangle.
-			RefGraphics.TransformPoints(CoordinateSpace.Device, CoordinateSpace.World, pts_device);
+			// because the PDF renderer takes a device rectangle. Every target draws with PageUnit
+			// Pixel, so the world matrix alone maps to the device (Mono's libgdiplus does not
+			// implement Graphics.TransformPoints for Point arrays).
+			using (var mat = RefGraphics.Transform) { mat.TransformPoints(pts_device); }
 			Rectangle rc_device = Rectangle.FromLTRB(pts_device[0].X, pts_device[0].Y, pts_device[1].X, pts_device[1].Y);
 			// The target rectangle is in device pixels, so the world transform cannot scale the
 			// page; the last argument asks for print-quality rendering on every target except the
