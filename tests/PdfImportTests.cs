@@ -73,7 +73,7 @@ namespace WelmeRex.Tests
                 Assert.Equal(60, dlg.PdfWidthMM, 2);
                 Assert.Equal(80, dlg.PdfHeightMM, 2);
 
-                var one = PdfReader.Open(new MemoryStream(dlg.PdfImage), PdfDocumentOpenMode.ReadOnly);
+                var one = PdfReader.Open(new MemoryStream(dlg.PdfImage), PdfDocumentOpenMode.Import);
                 Assert.Equal(1, one.PageCount);
                 Assert.Equal(60, one.Pages[0].Width.Millimeter, 2);
                 Assert.Equal(80, one.Pages[0].Height.Millimeter, 2);

@@ -2,7 +2,7 @@
 // pdfium PDF renderer. PdfiumViewer is not available here, so this plain class takes its place
 // with only the members the program calls.
 //
-// What it does: Load reads the PDF through PDFsharp (ReadOnly mode), so PageCount and PageSizes
+// What it does: Load reads the PDF through PDFsharp (Import mode), so PageCount and PageSizes
 // (in points) are the real values from the file, and a file PDFsharp cannot read throws from
 // Load just as the real Load throws on an unreadable file.
 // What it does not do: it renders no PDF content. Render draws a plain white page with a thin
@@ -36,7 +36,7 @@ namespace PdfiumViewer
 
         public static PdfDocument Load(string path)
         {
-            using (var pdf = PdfReader.Open(path, PdfDocumentOpenMode.ReadOnly))
+            using (var pdf = PdfReader.Open(path, PdfDocumentOpenMode.Import))
             {
                 return new PdfDocument(pdf);
             }
@@ -44,7 +44,7 @@ namespace PdfiumViewer
 
         public static PdfDocument Load(Stream stream)
         {
-            using (var pdf = PdfReader.Open(stream, PdfDocumentOpenMode.ReadOnly))
+            using (var pdf = PdfReader.Open(stream, PdfDocumentOpenMode.Import))
             {
                 return new PdfDocument(pdf);
             }
