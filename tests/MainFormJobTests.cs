@@ -1,0 +1,673 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using Xunit;
+using WelmeRex.Beldavia.BeldaviaDataUIs;
+using WelmeRex.Beldavia.BeldaviaDrawTool;
+using WelmeRex.Beldavia.BeldaviaShapeCommons;
+using WelmeRex.Beldavia.BeldaviaShapes;
+using WelmeRex.DrawUtil.PageSettings;
+using WelmeRex.GuiLib;
+using WelmeRex.GuiLib.DrawingGrids;
+using WelmeRex.ShapeLib.VEShapes;
+using WelmeRex.StdLib.ExIOs;
+
+namespace WelmeRex.Tests
+{
+    /// <summary>Keeps the form's settings file in a temp folder for the whole class.</summary>
+    public sealed class MainFormConfigDir : IDisposable
+    {
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "bdt-mainform-" + Guid.NewGuid().ToString("N"));
+        readonly string old = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        public MainFormConfigDir() { Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Dir); }
+        public string SettingFile { get { return Path.Combine(Dir, "WelmeRex", "BeldaviaDrawTool", "environment.dat"); } }
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", old);
+            if (Directory.Exists(Dir)) Directory.Delete(Dir, true);
+        }
+    }
+
+    /// <summary>One test per job of the main window, driven through MainForm's own handlers.</summary>
+    public class MainFormJobTests : IClassFixture<MainFormConfigDir>
+    {
+        readonly MainFormConfigDir cfg;
+        public MainFormJobTests(MainFormConfigDir cfg) { this.cfg = cfg; }
+
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+        /// <summary>Calls a (private) method by name, rethrowing what it throws.</summary>
+        static object Call(object target, string name, params object[] args)
+        {
+            for (var t = target.GetType(); t != null; t = t.BaseType)
+            {
+                var m = t.GetMethods(Any).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
+                if (m == null) continue;
+                try { return m.Invoke(target, args); }
+                catch (TargetInvocationException ex) { ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); throw; }
+            }
+            throw new MissingMethodException(target.GetType().Name, name);
+        }
+
+        static T Field<T>(object target, string name)
+        {
+            for (var t = target.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, Any | BindingFlags.DeclaredOnly);
+                if (f != null) return (T)f.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        class TestForm : MainForm
+        {
+            public AdtModel Model { get { return model; } }
+            public AdtDrawView View { get { return view; } }
+            public AdtController Ctrl { get { return controller; } }
+            public EnvironmentData Env { get { return env_data; } }
+            public TemplateViewControl Templates { get { return template_ctrl; } }
+            public T Item<T>(string name) { return Field<T>(this, name); }
+            public DrawingGridView Grid { get { return Item<DrawingGridView>("drawingGridView1"); } }
+            public Control Canvas { get { return Grid.DrawingControl; } }
+            public List<VEShape> Shapes { get { return Model.DocShapes.Seq.ToList(); } }
+            public List<VEShape> Selected { get { return View.SelectedShape.ToList(); } }
+
+            /// <summary>Runs a menu/form handler (sender, e).</summary>
+            public void On(string handler, EventArgs e = null) { Call(this, handler, this, e ?? EventArgs.Empty); }
+            public bool Key(Keys k) { var m = new Message(); return ProcessCmdKey(ref m, k); }
+
+            void Mouse(string handler, Point p) { Call(this, handler, Canvas, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0)); }
+            public void Click(Point p) { Mouse("viewCtrl_MouseDown", p); Mouse("viewCtrl_MouseUp", p); }
+            public void Drag(Point a, Point b)
+            {
+                Mouse("viewCtrl_MouseDown", a);
+                Mouse("viewCtrl_MouseMove", new Point((a.X + b.X) / 2, (a.Y + b.Y) / 2));
+                Mouse("viewCtrl_MouseMove", b);
+                Mouse("viewCtrl_MouseUp", b);
+            }
+            /// <summary>Draws a shape of an operation from a to b (device points of the canvas).</summary>
+            public VEShape Draw(string menuHandler, Point a, Point b)
+            {
+                On(menuHandler);
+                Drag(a, b);
+                On("menuShapeSelect_Click");
+                return Shapes.Last();
+            }
+            public Point DP(VEShape shp, VEVertex v) { return View.LogicalUnit.LP2DP(v.GetPos(shp)); }
+            public Point LP(Point dp) { return ((DrawingGridControl)Canvas).TrimPosition(View.LogicalUnit.DP2LP(dp)); }
+        }
+
+        /// <summary>
+        /// Creates the form, runs the job and disposes the form. A timer closes any modal dialog that
+        /// the code under test opens (a dialog here is a fault) and the test fails with its text.
+        /// </summary>
+        static void With(Action<TestForm> job, bool show = false)
+        {
+            var dialogs = new List<string>();
+            using (var guard = new Timer { Interval = 100 })
+            {
+                guard.Tick += (s, e) =>
+                {
+                    foreach (var f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
+                    {
+                        dialogs.Add(f.GetType().Name + ": " + f.Text + " " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                        f.Close();
+                    }
+                };
+                guard.Start();
+                var form = new TestForm();
+                try
+                {
+                    if (show) { form.Show(); Application.DoEvents(); }
+                    job(form);
+                }
+                catch (Exception ex) when (dialogs.Count > 0)
+                {
+                    throw new Exception("Dialogs: " + string.Join(" | ", dialogs), ex);
+                }
+                finally
+                {
+                    form.Model.ResetModify();   // no save prompt on teardown
+                    form.Dispose();
+                    guard.Stop();
+                }
+            }
+            Assert.True(dialogs.Count == 0, "Dialogs: " + string.Join(" | ", dialogs));
+        }
+
+        static string Text(VEShape shp) { return ((IHaveTextParam)((ShapeBase)shp).GetMainEdge()).TextParam.DispText; }
+
+        class VersionHeader : AdtFileHeader { public override int VerID { get { return base.VerID + 1; } } }
+        class OtherHeader : CustomFileHeader { public override string SystemName { get { return "OtherTool"; } } }
+
+        static readonly Point P1 = new Point(60, 60), P2 = new Point(160, 140), P3 = new Point(240, 60), P4 = new Point(330, 150);
+
+        // ---------------------------------------------------------------- 1. Start
+
+        [Fact]
+        public void StartBuildsMenusToolbarsTemplatesAndSavesSettingsOnClose()
+        {
+            if (File.Exists(cfg.SettingFile)) File.Delete(cfg.SettingFile);
+            With(f =>
+            {
+                var menus = f.Item<MenuStrip>("menuStrip1").Items.Cast<ToolStripMenuItem>().ToList();
+                Assert.Equal(6, menus.Count);
+                Assert.All(menus, m => Assert.NotEmpty(m.DropDownItems));
+
+                var std = f.Item<ToolStrip>("toolStripStd").Items.OfType<ToolStripButton>().ToList();
+                Assert.NotEmpty(std);
+                Assert.All(std, b => Assert.NotNull(b.Image));
+                Assert.Contains(f.Item<ToolStrip>("toolStripTmpl").Items.OfType<ToolStripControlHost>(), h => h.Control.Contains(f.Templates));
+
+                var list = f.Templates.Controls.OfType<ListView>().Single();
+                var names = new[] { ShapeLines.ShapeTypeName, ShapeCurve.ShapeTypeName, ShapePolygon.ShapeTypeName, ShapeClosedCurve.ShapeTypeName,
+                    ShapeRectangle.ShapeTypeName, ShapeEllipse.ShapeTypeName, ShapeTextRect.ShapeTypeName, ShapeTextLine.ShapeTypeName };
+                Assert.Equal(names, list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+                Assert.Equal(8, list.LargeImageList.Images.Count);
+
+                // The drawing paints without an exception (a paint exception would end the program).
+                f.Ctrl.ShapeAdd(ShapeTextRect.CreateShape());
+                using (var bmp = new Bitmap(f.Canvas.Width, f.Canvas.Height))
+                using (var g = Graphics.FromImage(bmp))
+                    Assert.Null(f.View.Paint(f.Canvas, new PaintEventArgs(g, new Rectangle(Point.Empty, bmp.Size))));
+                f.Ctrl.Undo();
+                f.Model.ResetModify();
+
+                f.Show();
+                Application.DoEvents();
+                f.Close();
+                Assert.True(f.IsDisposed || !f.Visible);
+                Assert.True(File.Exists(cfg.SettingFile));
+            });
+        }
+
+        // ---------------------------------------------------------------- 2. File
+
+        [Fact]
+        public void FileNewSaveOpenForeignAndNewerFilesAndDrop()
+        {
+            string dir = Path.Combine(cfg.Dir, "files");
+            Directory.CreateDirectory(dir);
+            string isd = Path.Combine(dir, "a.isd");
+            With(f =>
+            {
+                var rect = f.Draw("menuShapeRect_Click", P1, P2);
+                f.Draw("menuShapeEllipse_Click", P3, P4);
+                f.Model.FileName = isd;
+                Assert.Null(f.Model.FileSave());
+                Assert.False(f.Model.IsModified);
+
+                f.On("menuFileNew_Click");
+                Assert.Empty(f.Model.DocShapes.Seq);
+                Assert.Null(f.Model.FileName);
+
+                f.FileOpen(isd);
+                Assert.Equal(isd, f.Model.FileName);
+                Assert.Contains(isd, f.Text);
+                Assert.False(f.Model.IsModified);
+                Assert.Equal(new[] { typeof(ShapeRectangle), typeof(ShapeEllipse) }, f.Shapes.Select(s => s.GetType()).ToArray());
+                Assert.Equal(rect.Vertexes.Count, f.Shapes[0].Vertexes.Count);
+                Assert.Equal(f.LP(P2), ((ShapeBase)f.Shapes[0]).GetVertexEP().GetPos(f.Shapes[0]));
+
+                // Files of another program, truncated files and files of a newer version are refused.
+                string other = Path.Combine(dir, "other.isd"), cut = Path.Combine(dir, "cut.isd"), newer = Path.Combine(dir, "newer.isd");
+                using (var w = new BinaryWriter(File.Create(other))) { new OtherHeader().WriteHeader(w); w.Write(new byte[64]); }
+                File.WriteAllBytes(cut, new byte[] { 0x42, 0x00, 0x65, 0x17, 0xff, 0x03 });
+                using (var w = new BinaryWriter(File.Create(newer))) { new VersionHeader().WriteHeader(w); w.Write(new byte[64]); }
+                Assert.Equal(CustomFileHeader.ReadHeaderResult.NotDataFile, f.Model.FileOpen(other).Member1);
+                Assert.Equal(CustomFileHeader.ReadHeaderResult.Failure, f.Model.FileOpen(cut).Member1);
+                var res = f.Model.FileOpen(newer);
+                Assert.Equal(CustomFileHeader.ReadHeaderResult.NotAgreementVer, res.Member1);
+                Assert.Null(res.Member2);
+                Assert.Null(f.Model.FileName);
+
+                // Dropping a file on the window opens it.
+                f.FileNew();
+                var drop = new DataObject(DataFormats.FileDrop, new[] { isd });
+                var enter = new DragEventArgs(drop, 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
+                f.On("MainForm_DragEnter", enter);
+                Assert.Equal(DragDropEffects.Copy, enter.Effect);
+                f.On("MainForm_DragDrop", new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.Equal(isd, f.Model.FileName);
+                Assert.Equal(2, f.Model.DocShapes.Seq.Count);
+            });
+        }
+
+        // ---------------------------------------------------------------- 3. Page size
+
+        [Fact]
+        public void PageSizeLandscapeChangesGridPageAndUndoRestoresIt()
+        {
+            With(f =>
+            {
+                var portrait = f.Grid.PageParam.PageArea.Size;
+                // What the page's Apply handler in menuFileDocSize_Click does, without the modal sheet.
+                using (var ui = new PageSizeControl())
+                {
+                    ui.SetupUI(f.Model.PageSize);
+                    Field<RadioButton>(ui, "radioButtonLandscape").Checked = true;
+                    Assert.True(f.Ctrl.PageUpdate(ui.GetData()));
+                }
+                Assert.True(f.Model.PageSize.Landscape);
+                Assert.Equal(new Size(portrait.Height, portrait.Width), f.Grid.PageParam.PageArea.Size);
+                Assert.True(f.Model.IsModified);
+
+                f.On("menuEditUndo_Click");
+                Assert.False(f.Model.PageSize.Landscape);
+                Assert.Equal(portrait, f.Grid.PageParam.PageArea.Size);
+            });
+        }
+
+        // ---------------------------------------------------------------- 4. Draw
+
+        [Fact]
+        public void EachOperationDrawsItsShapeAndTemplateDropAddsOne()
+        {
+            var ops = new[]
+            {
+                Tuple.Create("menuShapeLines_Click", AdtDrawView.DrawOperations.Lines, typeof(ShapeLines)),
+                Tuple.Create("menuShapeCurve_Click", AdtDrawView.DrawOperations.Curve, typeof(ShapeCurve)),
+                Tuple.Create("menuShapePolygon_Click", AdtDrawView.DrawOperations.Polygon, typeof(ShapePolygon)),
+                Tuple.Create("menuShapeClosedCurve_Click", AdtDrawView.DrawOperations.ClosedCurve, typeof(ShapeClosedCurve)),
+                Tuple.Create("menuShapeRect_Click", AdtDrawView.DrawOperations.Rectangle, typeof(ShapeRectangle)),
+                Tuple.Create("menuShapeEllipse_Click", AdtDrawView.DrawOperations.Ellipse, typeof(ShapeEllipse)),
+                Tuple.Create("menuShapeTextRect_Click", AdtDrawView.DrawOperations.TextRect, typeof(ShapeTextRect)),
+                Tuple.Create("menuShapeTextLine_Click", AdtDrawView.DrawOperations.TextLine, typeof(ShapeTextLine)),
+            };
+            With(f =>
+            {
+                foreach (var op in ops)
+                {
+                    f.On(op.Item1);
+                    Assert.Equal(op.Item2, f.View.Operation);
+                    int n = f.Model.DocShapes.Seq.Count;
+                    f.Drag(P1, P2);
+                    Assert.Equal(n + 1, f.Model.DocShapes.Seq.Count);
+                    var shp = f.Shapes.Last();
+                    Assert.IsType(op.Item3, shp);
+                    Assert.Equal(new[] { shp }, f.Selected);
+                    var sb = (ShapeBase)shp;
+                    if (op.Item2 == AdtDrawView.DrawOperations.Polygon || op.Item2 == AdtDrawView.DrawOperations.ClosedCurve)
+                    {   // placed whole, centred where the button is released
+                        var rg = VEShape.GetShapeRange(new List<ShapeBase> { sb });
+                        Assert.Equal(f.LP(P2), new Point(rg.X + rg.Width / 2, rg.Y + rg.Height / 2));
+                    }
+                    else
+                    {
+                        Assert.Equal(f.LP(P1), sb.GetVertexSP().GetPos(sb));
+                        Assert.Equal(f.LP(P2), sb.GetVertexEP().GetPos(sb));
+                    }
+                }
+                f.On("menuShapeSelect_Click");
+                Assert.Equal(AdtDrawView.DrawOperations.Select, f.View.Operation);
+
+                // Dragging a template onto the drawing.
+                var data = new ShapeData();
+                Assert.True(data.CreateFromShape(ShapeEllipse.CreateShape()));
+                var obj = new DataObject(data);
+                var at = f.Canvas.PointToScreen(P3);
+                var enter = new DragEventArgs(obj, 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.None);
+                f.On("drawingGridView1_DragEnter", enter);
+                Assert.Equal(DragDropEffects.Copy, enter.Effect);
+                f.On("drawingGridView1_DragDrop", new DragEventArgs(obj, 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.Equal(ops.Length + 1, f.Model.DocShapes.Seq.Count);
+                var dropped = f.Shapes.Last();
+                Assert.IsType<ShapeEllipse>(dropped);
+                Assert.Equal(new[] { dropped }, f.Selected);
+                var c = VEShape.GetShapeRange(new List<ShapeBase> { (ShapeBase)dropped });
+                var lp = f.View.LogicalUnit.DP2LP(P3);
+                Assert.InRange(c.X + c.Width / 2, lp.X - 300, lp.X + 300);
+                Assert.InRange(c.Y + c.Height / 2, lp.Y - 300, lp.Y + 300);
+            });
+        }
+
+        // ---------------------------------------------------------------- 5. Select, move, vertices
+
+        [Fact]
+        public void SelectMoveAndEditVertices()
+        {
+            With(f =>
+            {
+                var a = (ShapeBase)f.Draw("menuShapeRect_Click", P1, P2);
+                var b = (ShapeBase)f.Draw("menuShapeRect_Click", P3, P4);
+                Func<ShapeBase, Point> edge = s =>   // a point on the top edge, away from handles
+                {
+                    Point sp = f.DP(s, s.GetVertexSP()), ep = f.DP(s, s.GetVertexEP());
+                    return new Point(sp.X + (ep.X - sp.X) / 4, sp.Y);
+                };
+
+                f.Click(edge(a));
+                Assert.Equal(new VEShape[] { a }, f.Selected);
+                f.Click(new Point(200, 200));
+                Assert.Empty(f.Selected);
+                f.Drag(new Point(40, 40), new Point(360, 180));            // rubber band
+                Assert.Equal(2, f.Selected.Count);
+                f.Click(edge(b));
+                Assert.Equal(new VEShape[] { b }, f.Selected);
+                Call(f.View, "addSelectShapeID", a.Uid);                   // what the extra-select key ends in
+                Assert.Equal(2, f.Selected.Count);
+
+                // Dragging a selected shape moves the whole selection.
+                Point a0 = a.GetVertexSP().GetPos(a), b0 = b.GetVertexSP().GetPos(b);
+                var from = edge(a);
+                f.Drag(from, new Point(from.X + 40, from.Y + 30));
+                Point a1 = f.Model.DocShapes.Dic[a.Uid].Vertexes.GetByID(a.GetVertexSP().Uid).GetPos(f.Model.DocShapes.Dic[a.Uid]);
+                var d = new Size(a1.X - a0.X, a1.Y - a0.Y);
+                Assert.True(d.Width > 0 && d.Height > 0);
+                var bm = (ShapeBase)f.Model.DocShapes.Dic[b.Uid];
+                Assert.Equal(b0 + d, bm.GetVertexSP().GetPos(bm));
+
+                // Dragging the end vertex of a single selected shape moves that vertex.
+                a = (ShapeBase)f.Model.DocShapes.Dic[a.Uid];
+                f.Click(edge(a));
+                Assert.Equal(new VEShape[] { a }, f.Selected);
+                var target = new Point(220, 200);
+                f.Drag(f.DP(a, a.GetVertexEP()), target);
+                a = (ShapeBase)f.Model.DocShapes.Dic[a.Uid];
+                Assert.Equal(f.LP(target), a.GetVertexEP().GetPos(a));
+
+                // Lines: a vertex is added at the start point (Ctrl-drag ends in VertexAdd) and removed
+                // again by dragging it onto its neighbour.
+                Point lsp = new Point(40, 110), lep = new Point(40, 200), moved = new Point(70, 120);
+                var ln = (ShapeLines)f.Draw("menuShapeLines_Click", lsp, lep);
+                Assert.Equal(2, ln.GetMainLineVertex().Count);
+                Point spDP = f.DP(ln, ln.GetVertexSP());
+                var rectLP = f.View.LogicalUnit.DP2LP(new Rectangle(spDP.X - 3, spDP.Y - 3, 6, 6));
+                Assert.True((bool)Call(f.View, "VertexAdd", ln, rectLP, spDP));
+                Call(f, "viewCtrl_MouseMove", f.Canvas, new MouseEventArgs(MouseButtons.Left, 1, moved.X, moved.Y, 0));
+                Call(f, "viewCtrl_MouseUp", f.Canvas, new MouseEventArgs(MouseButtons.Left, 1, moved.X, moved.Y, 0));
+                ln = (ShapeLines)f.Model.DocShapes.Dic[ln.Uid];
+                Assert.Equal(new[] { f.LP(moved), f.LP(lsp), f.LP(lep) }, ln.GetMainLineVertex().Select(v => v.GetPos(ln)).ToArray());
+
+                Assert.Equal(new VEShape[] { ln }, f.Selected);
+                f.Drag(spDP, moved);
+                ln = (ShapeLines)f.Model.DocShapes.Dic[ln.Uid];
+                Assert.Equal(new[] { f.LP(moved), f.LP(lep) }, ln.GetMainLineVertex().Select(v => v.GetPos(ln)).ToArray());
+            });
+        }
+
+        // ---------------------------------------------------------------- 6. Undo / Redo
+
+        [Fact]
+        public void UndoRedoOfAddMoveDeleteZOrderAndPage()
+        {
+            With(f =>
+            {
+                var a = f.Draw("menuShapeRect_Click", P1, P2);
+                f.On("menuEditUndo_Click");
+                Assert.Empty(f.Model.DocShapes.Seq);
+                f.On("menuEditRedo_Click");
+                Assert.Single(f.Model.DocShapes.Seq);
+
+                var b = f.Draw("menuShapeEllipse_Click", P3, P4);
+                f.View.SelectShapeIDs.Add(a.Uid);
+                Point before = ((ShapeBase)a).GetVertexSP().GetPos(a);
+                f.Ctrl.ShapeMove(f.View.SelectedShape, new Point(400, 200));
+                Func<Point> posA = () => { var s = (ShapeBase)f.Model.DocShapes.Dic[a.Uid]; return s.GetVertexSP().GetPos(s); };
+                Assert.Equal(new Point(before.X + 400, before.Y + 200), posA());
+                f.On("menuEditUndo_Click");
+                Assert.Equal(before, posA());
+                f.On("menuEditRedo_Click");
+                Assert.Equal(new Point(before.X + 400, before.Y + 200), posA());
+
+                f.View.SelectShapeIDs.Add(a.Uid);
+                f.On("menuEditShapeToFront_Click");
+                Assert.Equal(new[] { b.Uid, a.Uid }, f.Shapes.Select(s => s.Uid).ToArray());
+                f.On("menuEditUndo_Click");
+                Assert.Equal(new[] { a.Uid, b.Uid }, f.Shapes.Select(s => s.Uid).ToArray());
+
+                f.View.SelectShapeIDs.Add(b.Uid);
+                f.On("menuEditDelete_Click");
+                Assert.Equal(new[] { a.Uid }, f.Shapes.Select(s => s.Uid).ToArray());
+                f.On("menuEditUndo_Click");
+                Assert.Equal(new[] { a.Uid, b.Uid }, f.Shapes.Select(s => s.Uid).ToArray());
+                f.On("menuEditRedo_Click");
+                Assert.Equal(new[] { a.Uid }, f.Shapes.Select(s => s.Uid).ToArray());
+
+                var land = (PageSizeSetting)f.Model.PageSize.Clone();
+                land.PageRect = new Rectangle(0, 0, 29700, 21000);
+                land.Landscape = true;
+                f.Ctrl.PageUpdate(land);
+                f.On("menuEditUndo_Click");
+                Assert.False(f.Model.PageSize.Landscape);
+                f.On("menuEditRedo_Click");
+                Assert.True(f.Model.PageSize.Landscape);
+                Assert.Equal(land.PageRect.Size, f.Grid.PageParam.PageArea.Size);
+
+                f.On("menuEdit_DropDownOpening");
+                Assert.True(f.Item<ToolStripMenuItem>("menuEditUndo").Enabled);
+                Assert.False(f.Item<ToolStripMenuItem>("menuEditRedo").Enabled);
+            });
+        }
+
+        // ---------------------------------------------------------------- 7. Clipboard
+
+        [Fact]
+        public void CutCopyPasteAndDelete()
+        {
+            With(f =>
+            {
+                Clipboard.Clear();
+                var a = f.Draw("menuShapeRect_Click", P1, P2);
+                f.On("menuEditCopy_Click");
+                var clip = Clipboard.GetDataObject();
+                Assert.True(clip.GetDataPresent(MainForm.ClipBoardFormatName));
+                Assert.True(f.View.CanPaste());
+                f.On("menuEdit_DropDownOpening");
+                Assert.True(f.Item<ToolStripMenuItem>("menuEditPaste").Enabled);
+                Assert.True(f.Item<ToolStripMenuItem>("menuEditPasteAs").Enabled);   // lists the draw-tool data
+
+                f.On("menuEditPaste_Click");
+                Assert.Equal(2, f.Model.DocShapes.Seq.Count);
+                var pasted = f.Shapes.Last();
+                Assert.IsType<ShapeRectangle>(pasted);
+                Assert.NotEqual(a.Uid, pasted.Uid);
+                Assert.Equal(new[] { pasted }, f.Selected);
+                var lus = f.View.LogicalUnit;                 // pasted around the middle of the view
+                var mid = lus.DP2LP(new Point(f.Canvas.ClientSize.Width / 2, f.Canvas.ClientSize.Height / 2));
+                var pr = VEShape.GetShapeRange(new List<ShapeBase> { (ShapeBase)pasted });
+                Assert.InRange(pr.X + pr.Width / 2 - mid.X, -200, 200);
+                Assert.InRange(pr.Y + pr.Height / 2 - mid.Y, -200, 200);
+
+                f.On("menuEditCut_Click");
+                Assert.Equal(new[] { a.Uid }, f.Shapes.Select(s => s.Uid).ToArray());
+                f.On("menuEditPaste_Click");
+                Assert.Equal(2, f.Model.DocShapes.Seq.Count);
+
+                f.On("menuEditDelete_Click");
+                Assert.Single(f.Model.DocShapes.Seq);
+                f.On("menuEdit_DropDownOpening");
+                Assert.False(f.Item<ToolStripMenuItem>("menuEditDelete").Enabled);
+
+                Clipboard.Clear();
+            });
+        }
+
+        // ---------------------------------------------------------------- 8. Z-order
+
+        [Fact]
+        public void BringToFrontAndSendToBack()
+        {
+            With(f =>
+            {
+                var a = f.Draw("menuShapeRect_Click", P1, P2);
+                var b = f.Draw("menuShapeEllipse_Click", P3, P4);
+                var c = f.Draw("menuShapeTextRect_Click", new Point(60, 160), new Point(160, 210));
+                f.View.SelectShapeIDs.Clear();
+                f.View.SelectShapeIDs.Add(a.Uid);
+                f.On("menuEditShapeToFront_Click");
+                Assert.Equal(new[] { b.Uid, c.Uid, a.Uid }, f.Shapes.Select(s => s.Uid).ToArray());
+                f.View.SelectShapeIDs.Clear();
+                f.View.SelectShapeIDs.Add(c.Uid);
+                f.On("menuEditShapeToBack_Click");
+                Assert.Equal(new[] { c.Uid, b.Uid, a.Uid }, f.Shapes.Select(s => s.Uid).ToArray());
+                Assert.True(f.Model.IsModified);
+            });
+        }
+
+        // ---------------------------------------------------------------- 10. In-place text edit
+
+        [Fact]
+        public void InPlaceTextEditEndsWithEnterAndUndoes()
+        {
+            With(f =>
+            {
+                var t = f.Draw("menuShapeTextRect_Click", P1, P2);
+                string old = Text(t);
+                var box = f.Grid.TextBoxDynamic;
+                f.On("viewCtrl_KeyDown", new KeyEventArgs(Keys.Enter));      // Enter on the drawing starts the edit
+                Assert.True(box.Visible && box.Enabled);
+                Assert.Equal(old, box.Text);
+                Assert.False(f.Key(Keys.Delete));                           // shortcuts are off while editing
+
+                box.Text = "新しい文字";
+                f.On("textboxDyna_KeyDown", new KeyEventArgs(Keys.Enter));
+                Assert.False(box.Visible || box.Enabled);
+                Assert.Equal("新しい文字", Text(f.Model.DocShapes.Dic[t.Uid]));
+                Assert.Single(f.Model.DocShapes.Seq);
+
+                f.On("menuEditUndo_Click");
+                Assert.Equal(old, Text(f.Model.DocShapes.Dic[t.Uid]));
+            }, show: true);
+        }
+
+        // ---------------------------------------------------------------- 11. Zoom, wheel
+
+        [Fact]
+        public void ZoomMenusAndMouseWheel()
+        {
+            With(f =>
+            {
+                var lus = f.View.LogicalUnit;
+                float s0 = lus.Scaling;
+                f.On("menuViewZoomIn_Click");
+                Assert.True(lus.Scaling > s0);
+                f.On("menuViewZoomOut_Click");
+                f.On("menuViewZoomOut_Click");
+                Assert.True(lus.Scaling < s0);
+                f.On("menuViewZoomIn_Click");
+                Assert.Equal(s0, lus.Scaling);
+
+                var y0 = lus.Position.Y;
+                f.DrawGrid_MouseWheel(f.Canvas, new MouseEventArgs(MouseButtons.None, 0, 50, 50, -240));
+                Assert.True(lus.Position.Y > y0);
+                Assert.Equal(s0, lus.Scaling);
+
+                f.Env.WheelOp = EnvironmentData.MouseWheelOperations.Zoom;
+                f.DrawGrid_MouseWheel(f.Canvas, new MouseEventArgs(MouseButtons.None, 0, 50, 50, 120));
+                Assert.True(lus.Scaling > s0);
+            });
+        }
+
+        // ---------------------------------------------------------------- 12. Toolbars
+
+        [Fact]
+        public void ToolbarsShowAndHide()
+        {
+            With(f =>
+            {
+                var std = f.Item<ToolStrip>("toolStripStd");
+                var tmpl = f.Item<ToolStrip>("toolStripTmpl");
+                Assert.True(std.Visible && tmpl.Visible);
+                f.On("menuViewToolbarStd_Click");
+                f.On("menuViewToolbarShape_Click");
+                Assert.False(std.Visible || tmpl.Visible);
+                f.On("menuViewToolbar_DropDownOpening");
+                Assert.False(f.Item<ToolStripMenuItem>("menuViewToolbarStd").Checked);
+                Assert.False(f.Item<ToolStripMenuItem>("menuViewToolbarShape").Checked);
+                f.On("menuViewToolbarStd_Click");
+                f.On("menuViewToolbar_DropDownOpening");
+                Assert.True(std.Visible);
+                Assert.True(f.Item<ToolStripMenuItem>("menuViewToolbarStd").Checked);
+
+                f.Close();                                  // the settings keep the hidden toolbar
+                using (var g = new TestForm())
+                {
+                    g.Show();
+                    Application.DoEvents();
+                    Assert.True(g.Item<ToolStrip>("toolStripStd").Visible);
+                    Assert.False(g.Item<ToolStrip>("toolStripTmpl").Visible);
+                    g.Close();
+                }
+                File.Delete(cfg.SettingFile);
+            }, show: true);
+        }
+
+        // ---------------------------------------------------------------- 13. Key settings
+
+        [Fact]
+        public void ReboundShortcutRunsCommandAndShowsInMenu()
+        {
+            With(f =>
+            {
+                var keys = new ShortcutCommand();
+                keys.CreateDefault();
+                keys.Shortcuts.Remove(Keys.Control | Keys.Z);
+                keys.Shortcuts.Add(Keys.F7, ShortcutCommand.Coms.EditUndo);
+                f.Env.KeyCom = keys;                  // what menuToolKeySetting_Click does with the dialog's data
+                f.UpdateShortcut();
+                Assert.Equal("F7", f.Item<ToolStripMenuItem>("menuEditUndo").ShortcutKeyDisplayString);
+
+                f.Draw("menuShapeRect_Click", P1, P2);
+                Assert.False(f.Key(Keys.Control | Keys.Z));
+                Assert.Single(f.Model.DocShapes.Seq);
+                Assert.True(f.Key(Keys.F7));
+                Assert.Empty(f.Model.DocShapes.Seq);
+            });
+        }
+
+        // ---------------------------------------------------------------- 14. Print
+
+        [Fact]
+        public void PrintPageDrawsThePage()
+        {
+            With(f =>
+            {
+                var doc = f.Item<PrintDocument>("printDocument1");
+                float dpi = 0;
+                doc.PrintPage += (s, e) => dpi = e.Graphics.DpiX;   // runs after the form's own PrintPage handler
+                Func<Rectangle> print = () =>                       // prints through PrintDraw; returns the ink's box in pixels
+                {
+                    var ctl = new PreviewPrintController();
+                    doc.PrintController = ctl;
+                    f.PrintDraw();
+                    var pages = ctl.GetPreviewPageInfo();
+                    Assert.Single(pages);
+                    var img = (Bitmap)pages[0].Image;
+                    int l = int.MaxValue, t = int.MaxValue, r = -1, b = -1;
+                    for (int y = 0; y < img.Height; y++)
+                        for (int x = 0; x < img.Width; x++)
+                            if (img.GetPixel(x, y).GetBrightness() < 0.5f) { l = Math.Min(l, x); t = Math.Min(t, y); r = Math.Max(r, x); b = Math.Max(b, y); }
+                    return r < 0 ? Rectangle.Empty : Rectangle.FromLTRB(l, t, r, b);
+                };
+                Assert.Equal(Rectangle.Empty, print());
+                var shapes = new List<ShapeBase> { (ShapeBase)f.Draw("menuShapeRect_Click", P1, P2), (ShapeBase)f.Draw("menuShapeEllipse_Click", P3, P4) };
+                var ink = print();
+                // The page's origin is the top-left margin (10 mm); 0.01 mm units to device pixels.
+                var lp = VEShape.GetShapeRange(shapes);
+                Func<int, int> px = v => (int)Math.Round((v + 1000) * dpi / 2540);
+                var want = Rectangle.FromLTRB(px(lp.Left), px(lp.Top), px(lp.Right), px(lp.Bottom));
+                foreach (var d in new[] { ink.Left - want.Left, ink.Top - want.Top, ink.Right - want.Right, ink.Bottom - want.Bottom })
+                    Assert.True(Math.Abs(d) <= 3, "ink " + ink + " expected " + want);
+            });
+        }
+
+        // ---------------------------------------------------------------- 16. Version
+
+        [Fact]
+        public void VersionFormShowsAssemblyVersion()
+        {
+            using (var dlg = new VerForm())
+            {
+                var label = dlg.Controls.Find("labelVersion", true).Single();
+                Assert.Contains(typeof(MainForm).Assembly.GetName().Version.ToString(), label.Text);
+            }
+        }
+    }
+}
