@@ -169,7 +169,7 @@ namespace WelmeRex.Tests
                 var names = new[] { ShapeLines.ShapeTypeName, ShapeCurve.ShapeTypeName, ShapePolygon.ShapeTypeName, ShapeClosedCurve.ShapeTypeName,
                     ShapeRectangle.ShapeTypeName, ShapeEllipse.ShapeTypeName, ShapeTextRect.ShapeTypeName, ShapeTextLine.ShapeTypeName };
                 Assert.Equal(names, list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
-                Assert.Equal(8, list.LargeImageList.Images.Count);
+                Assert.Equal(8, list.SmallImageList.Images.Count);
 
                 // The drawing paints without an exception (a paint exception would end the program).
                 f.Ctrl.ShapeAdd(ShapeTextRect.CreateShape());

@@ -21,9 +21,13 @@ namespace WelmeRex.Beldavia.BeldaviaDrawTool
             list_view = new ListView();
             list_view.Dock = DockStyle.Fill;
             list_view.MultiSelect = false;
-            list_view.LargeImageList = new ImageList();
-            list_view.LargeImageList.ColorDepth = ColorDepth.Depth32Bit;
-            list_view.LargeImageList.ImageSize = new Size(32, 32);
+            // The shape toolbar is one icon wide, so the kinds stand in a column of icons and
+            // their names show as tool tips.
+            list_view.View = View.List;
+            list_view.ShowItemToolTips = true;
+            list_view.SmallImageList = new ImageList();
+            list_view.SmallImageList.ColorDepth = ColorDepth.Depth32Bit;
+            list_view.SmallImageList.ImageSize = new Size(24, 24);
             list_view.ItemDrag += new ItemDragEventHandler(list_view_ItemDrag);
             this.Controls.Add(list_view);
 
@@ -47,8 +51,8 @@ namespace WelmeRex.Beldavia.BeldaviaDrawTool
 
         protected void AddTemplate(string name, Icon icon, Func<ShapeBase> creator)
         {
-            list_view.LargeImageList.Images.Add(icon);
-            list_view.Items.Add(name, creators.Count);
+            list_view.SmallImageList.Images.Add(icon);
+            list_view.Items.Add(name, creators.Count).ToolTipText = name;
             creators.Add(creator);
         }
 
