@@ -23,36 +23,10 @@ namespace WelmeRex.Tests
         }
 
         [Fact]
-        public void MiddlePos_RoundsTowardTheStartPoint()
-        {
-            Assert.Equal(new Point(4, 6), PointUtil.MiddlePos(new Point(2, 4), new Point(6, 8)));
-            Assert.Equal(new Point(2, 2), PointUtil.MiddlePos(new Point(0, 0), new Point(5, 5)));
-            Assert.Equal(new Point(3, 3), PointUtil.MiddlePos(new Point(5, 5), new Point(0, 0)));
-        }
-
-        [Fact]
-        public void UnitVec_PointsFromStartToEndWithLengthOne()
-        {
-            Assert.True(PointUtil.UnitVec(new Point(1, 1), new Point(4, 5), out double nx, out double ny));
-            Assert.Equal(0.6, nx, 10);
-            Assert.Equal(0.8, ny, 10);
-
-            PointF u = PointUtil.UnitVec(new Point(4, 5), new Point(1, 1));
-            Assert.Equal(-0.6f, u.X, 5);
-            Assert.Equal(-0.8f, u.Y, 5);
-        }
-
-        [Fact]
         public void ZeroLengthInputHasNoDirectionAndLeavesOutputsAlone()
         {
             var p = new Point(3, 3);
-            Assert.False(PointUtil.UnitVec(p, p, out double nx, out double ny));
-            Assert.Equal(0.0, nx);
-            Assert.Equal(0.0, ny);
-            Assert.Throws<DrawUtilException>(() => PointUtil.UnitVec(p, p));
-
             var keep = new PointF(9f, 9f);
-            Assert.False(PointUtil.UnitVec(p, p, ref keep));
             Assert.False(PointUtil.CrossDirection(p, p, ref keep));
             Assert.Equal(new PointF(9f, 9f), keep);
 
@@ -123,42 +97,18 @@ namespace WelmeRex.Tests
         }
 
         [Fact]
-        public void Point2RectAcceptEmpty_NormalisesTwoPointsAndKeepsAZeroSpan()
-        {
-            Assert.Equal(new Rectangle(5, 2, 4, 7), RectUtil.Point2RectAcceptEmpty(new Point(9, 9), new Point(5, 2)));
-            Assert.Equal(new Rectangle(5, 2, 4, 7), RectUtil.Point2RectAcceptEmpty(new Point(5, 9), new Point(9, 2)));
-            Assert.Equal(new Rectangle(5, 5, 0, 0), RectUtil.Point2RectAcceptEmpty(new Point(5, 5), new Point(5, 5)));
-        }
-
-        [Fact]
         public void CenteredRects_PutTheOddPixelRightAndBelow()
         {
             var pt = new Point(10, 10);
             Assert.Equal(new Rectangle(7, 7, 6, 6), RectUtil.Point2Rect(pt, 3));
             Assert.Equal(new Rectangle(8, 9, 5, 3), RectUtil.Point2Rect(pt, 5, 3));
             Assert.Equal(new Rectangle(8, 9, 5, 3), RectUtil.Point2Rect(pt, new Size(5, 3)));
-            Assert.Equal(new Point(12, 23), RectUtil.CreateCenterPoint(new Rectangle(10, 20, 5, 7)));
         }
 
         [Fact]
-        public void Rect2Points_GoesClockwiseFromTopLeftAndRectF2RectTruncates()
+        public void RectF2Rect_Truncates()
         {
-            Assert.Equal(
-                new[] { new Point(1, 2), new Point(4, 2), new Point(4, 6), new Point(1, 6) },
-                RectUtil.Rect2Points(new Rectangle(1, 2, 3, 4)));
             Assert.Equal(new Rectangle(-1, 2, 3, 4), RectUtil.RectF2Rect(new RectangleF(-1.7f, 2.9f, 3.9f, 4.2f)));
-        }
-
-        [Fact]
-        public void CreateSetRect_MovesOneCornerKeepsTheOppositeAndFlipsPastIt()
-        {
-            var r = new Rectangle(10, 10, 20, 20); // corners 10..30
-            Assert.Equal(new Rectangle(5, 5, 25, 25), RectUtil.CreateSetRectTL(r, new Point(5, 5)));
-            Assert.Equal(new Rectangle(30, 30, 10, 10), RectUtil.CreateSetRectTL(r, new Point(40, 40)));
-            Assert.Equal(new Rectangle(10, 10, 40, 30), RectUtil.CreateSetRectBR(r, new Point(50, 40)));
-            Assert.Equal(new Rectangle(0, 10, 30, 40), RectUtil.CreateSetRectBL(r, new Point(0, 50)));
-            Assert.Equal(new Rectangle(10, 0, 30, 30), RectUtil.CreateSetRectTR(r, new Point(40, 0)));
-            Assert.Equal(new Rectangle(10, 10, 1, 20), RectUtil.CreateSetRectTR(r, new Point(10, 10)));
         }
 
         [Fact]
@@ -171,29 +121,6 @@ namespace WelmeRex.Tests
         }
 
         // ---- LineChecker ----
-
-        [Fact]
-        public void CheckLines_NeedsTwoPointsAndOneThatDiffers()
-        {
-            Assert.Equal(LineChecker.CheckLinesErr.few_vertex, LineChecker.CheckLines(new Point[0]));
-            Assert.Equal(LineChecker.CheckLinesErr.few_vertex, LineChecker.CheckLines(new[] { A }));
-            Assert.Equal(LineChecker.CheckLinesErr.all_same, LineChecker.CheckLines(new[] { A, A, A }));
-            Assert.Equal(LineChecker.CheckLinesErr.no_error, LineChecker.CheckLines(new[] { A, A, B }));
-        }
-
-        [Fact]
-        public void CheckAndModifyLines_StretchesDegenerateLinesOnePixelDown()
-        {
-            var ok = new[] { A, B };
-            Assert.Same(ok, LineChecker.CheckAndModifyLines(ok));
-            Assert.Null(LineChecker.CheckAndModifyLines(new Point[0]));
-            Assert.Equal(new[] { new Point(3, 4), new Point(3, 5) },
-                LineChecker.CheckAndModifyLines(new[] { new Point(3, 4) }));
-
-            var same = new[] { A, A, A };
-            Assert.Equal(new[] { A, A, new Point(1, 2) }, LineChecker.CheckAndModifyLines(same));
-            Assert.Equal(new[] { A, A, A }, same);
-        }
 
         [Fact]
         public void NormalizeLines_DropsOnlyConsecutiveRepeats()

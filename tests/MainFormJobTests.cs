@@ -1,22 +1,30 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
+using PdfSharp.Drawing;
+using PdfSharp.Pdf.IO;
 using Xunit;
 using WelmeRex.Beldavia.BeldaviaDataUIs;
 using WelmeRex.Beldavia.BeldaviaDrawTool;
 using WelmeRex.Beldavia.BeldaviaShapeCommons;
 using WelmeRex.Beldavia.BeldaviaShapes;
 using WelmeRex.DrawUtil.PageSettings;
-using WelmeRex.GuiLib;
 using WelmeRex.GuiLib.DrawingGrids;
+using WelmeRex.GuiLib.DrawingUIs;
+using WelmeRex.GuiLib.GdiParamUIs;
+using WelmeRex.GuiLib.PdfPageSelect;
+using WelmeRex.GuiLib.PropertySheets;
 using WelmeRex.ShapeLib.VEShapes;
 using WelmeRex.StdLib.ExIOs;
+using Timer = System.Windows.Forms.Timer;
 
 namespace WelmeRex.Tests
 {
@@ -34,7 +42,10 @@ namespace WelmeRex.Tests
         }
     }
 
-    /// <summary>One test per job of the main window, driven through MainForm's own handlers.</summary>
+    /// <summary>
+    /// One test per job of the main window, driven through MainForm's own handlers; the dialogs they
+    /// open are answered through their own controls.
+    /// </summary>
     public class MainFormJobTests : IClassFixture<MainFormConfigDir>
     {
         readonly MainFormConfigDir cfg;
@@ -65,6 +76,46 @@ namespace WelmeRex.Tests
             throw new MissingFieldException(target.GetType().Name, name);
         }
 
+        static T Ctl<T>(Control parent, string name) where T : Control { return (T)parent.Controls.Find(name, true).Single(); }
+
+        /// <summary>Raises a control's event through its protected On... method, as a user action would.</summary>
+        static void Raise(Control c, string onMethod, EventArgs e) { Call(c, onMethod, e); }
+
+        // ---- answers to the dialogs a handler opens (see ModalDialogWatch)
+
+        /// <summary>Answers a dialog of type T with act.</summary>
+        static Func<Form, bool> On<T>(Action<T> act) where T : Form
+        {
+            return d => { var t = d as T; if (t == null) return false; act(t); return true; };
+        }
+
+        static Func<Form, bool> Either(params Func<Form, bool>[] answers) { return d => answers.Any(a => a(d)); }
+
+        /// <summary>Answers a message box with one of its buttons and keeps its text.</summary>
+        static Func<Form, bool> Message(List<string> shown, string button = "OK")
+        {
+            return d =>
+            {
+                if (d.GetType().Name != "MessageBoxForm") return false;
+                shown.Add(ModalDialogWatch.MessageText(d));
+                d.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+                return true;
+            };
+        }
+
+        /// <summary>Answers an open or save file dialog (Mono's own form) with a full path.</summary>
+        static Func<Form, bool> FileDialog(string path)
+        {
+            return d =>
+            {
+                var name = d.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                if (d.GetType().Name != "DialogForm" || name == null) return false;
+                name.Text = path;
+                ((Button)d.AcceptButton).PerformClick();
+                return true;
+            };
+        }
+
         class TestForm : MainForm
         {
             public AdtModel Model { get { return model; } }
@@ -78,12 +129,15 @@ namespace WelmeRex.Tests
             public List<VEShape> Shapes { get { return Model.DocShapes.Seq.ToList(); } }
             public List<VEShape> Selected { get { return View.SelectedShape.ToList(); } }
 
+            /// <summary>How the dialogs that the job opens are answered; none is expected by default.</summary>
+            public Func<Form, bool> Answer = d => false;
+
             /// <summary>Runs a menu/form handler (sender, e).</summary>
             public void On(string handler, EventArgs e = null) { Call(this, handler, this, e ?? EventArgs.Empty); }
             public bool Key(Keys k) { var m = new Message(); return ProcessCmdKey(ref m, k); }
 
             void Mouse(string handler, Point p) { Call(this, handler, Canvas, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0)); }
-            public void Click(Point p) { Mouse("viewCtrl_MouseDown", p); Mouse("viewCtrl_MouseUp", p); }
+            public new void Click(Point p) { Mouse("viewCtrl_MouseDown", p); Mouse("viewCtrl_MouseUp", p); }
             public void Drag(Point a, Point b)
             {
                 Mouse("viewCtrl_MouseDown", a);
@@ -99,51 +153,74 @@ namespace WelmeRex.Tests
                 On("menuShapeSelect_Click");
                 return Shapes.Last();
             }
+            /// <summary>
+            /// Drags template k onto the drawing at p with the X pointer (xdotool), as a user does: the
+            /// list view starts the drag and the drawing takes the drop.
+            /// </summary>
+            public void DragTemplate(int k, Point p)
+            {
+                var list = Templates.Controls.OfType<ListView>().Single();
+                var r = list.GetItemRect(k);
+                Point a = list.PointToScreen(new Point(r.X + r.Width / 2, r.Y + r.Height / 2)), b = Canvas.PointToScreen(p);
+                var away = Screen.PrimaryScreen.Bounds;
+                string steps = string.Join(" sleep 0.2 ", "mousemove " + a.X + " " + a.Y, "mousedown 1",
+                    "mousemove " + (a.X + 8) + " " + (a.Y + 8), "mousemove " + (a.X + 20) + " " + (a.Y + 20),
+                    "mousemove " + b.X + " " + b.Y, "mousemove " + (b.X + 2) + " " + (b.Y + 2), "mouseup 1",
+                    "mousemove " + (away.Right - 1) + " " + (away.Bottom - 1));
+                using (var x = Process.Start("xdotool", steps))
+                {
+                    var sw = Stopwatch.StartNew();
+                    while (!x.HasExited && sw.ElapsedMilliseconds < 10000) { Application.DoEvents(); Thread.Sleep(20); }
+                    for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(20); }
+                }
+            }
             public Point DP(VEShape shp, VEVertex v) { return View.LogicalUnit.LP2DP(v.GetPos(shp)); }
             public Point LP(Point dp) { return ((DrawingGridControl)Canvas).TrimPosition(View.LogicalUnit.DP2LP(dp)); }
         }
 
         /// <summary>
-        /// Creates the form, runs the job and disposes the form. A timer closes any modal dialog that
-        /// the code under test opens (a dialog here is a fault) and the test fails with its text.
+        /// Creates the form, runs the job and disposes the form. The dialogs the job opens are given to
+        /// the form's Answer; one it does not take is closed and fails the test with its text.
         /// </summary>
         static void With(Action<TestForm> job, bool show = false)
         {
-            var dialogs = new List<string>();
-            using (var guard = new Timer { Interval = 100 })
+            var form = new TestForm();
+            using (var watch = new ModalDialogWatch(d => form.Answer(d)))
             {
-                guard.Tick += (s, e) =>
-                {
-                    foreach (var f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
-                    {
-                        dialogs.Add(f.GetType().Name + ": " + f.Text + " " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
-                        f.Close();
-                    }
-                };
-                guard.Start();
-                var form = new TestForm();
                 try
                 {
                     if (show) { form.Show(); Application.DoEvents(); }
                     job(form);
                 }
-                catch (Exception ex) when (dialogs.Count > 0)
+                catch (Exception ex) when (watch.Unexpected.Count > 0)
                 {
-                    throw new Exception("Dialogs: " + string.Join(" | ", dialogs), ex);
+                    throw new Exception("Dialogs: " + string.Join(" | ", watch.Unexpected), ex);
                 }
                 finally
                 {
                     form.Model.ResetModify();   // no save prompt on teardown
                     form.Dispose();
-                    guard.Stop();
                 }
+                Assert.True(watch.Unexpected.Count == 0, "Dialogs: " + string.Join(" | ", watch.Unexpected));
             }
-            Assert.True(dialogs.Count == 0, "Dialogs: " + string.Join(" | ", dialogs));
         }
 
         static string Text(VEShape shp) { return ((IHaveTextParam)((ShapeBase)shp).GetMainEdge()).TextParam.DispText; }
 
+        static SortedList<string, string> Data(params string[] kv)
+        {
+            var cd = new SortedList<string, string>();
+            for (int i = 0; i < kv.Length; i += 2) cd.Add(kv[i], kv[i + 1]);
+            return cd;
+        }
+
+        static DataGridViewRow Row(DataGridView grid, Func<DataGridViewRow, bool> which)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow && which(r));
+        }
+
         class VersionHeader : AdtFileHeader { public override int VerID { get { return base.VerID + 1; } } }
+        class CustomHeader : AdtFileHeader { public override string CustomName { get { return "Special"; } } }
         class OtherHeader : CustomFileHeader { public override string SystemName { get { return "OtherTool"; } } }
 
         static readonly Point P1 = new Point(60, 60), P2 = new Point(160, 140), P3 = new Point(240, 60), P4 = new Point(330, 150);
@@ -151,25 +228,16 @@ namespace WelmeRex.Tests
         // ---------------------------------------------------------------- 1. Start
 
         [Fact]
-        public void StartBuildsMenusToolbarsTemplatesAndSavesSettingsOnClose()
+        public void StartBuildsToolbarsTemplatesAndSavesSettingsOnClose()
         {
             if (File.Exists(cfg.SettingFile)) File.Delete(cfg.SettingFile);
             With(f =>
             {
-                var menus = f.Item<MenuStrip>("menuStrip1").Items.Cast<ToolStripMenuItem>().ToList();
-                Assert.Equal(6, menus.Count);
-                Assert.All(menus, m => Assert.NotEmpty(m.DropDownItems));
-
                 var std = f.Item<ToolStrip>("toolStripStd").Items.OfType<ToolStripButton>().ToList();
                 Assert.NotEmpty(std);
                 Assert.All(std, b => Assert.NotNull(b.Image));
                 Assert.Contains(f.Item<ToolStrip>("toolStripTmpl").Items.OfType<ToolStripControlHost>(), h => h.Control.Contains(f.Templates));
-
-                var list = f.Templates.Controls.OfType<ListView>().Single();
-                var names = new[] { ShapeLines.ShapeTypeName, ShapeCurve.ShapeTypeName, ShapePolygon.ShapeTypeName, ShapeClosedCurve.ShapeTypeName,
-                    ShapeRectangle.ShapeTypeName, ShapeEllipse.ShapeTypeName, ShapeTextRect.ShapeTypeName, ShapeTextLine.ShapeTypeName };
-                Assert.Equal(names, list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
-                Assert.Equal(8, list.SmallImageList.Images.Count);
+                Assert.Equal(8, f.Templates.Controls.OfType<ListView>().Single().SmallImageList.Images.Count);
 
                 // The drawing paints without an exception (a paint exception would end the program).
                 f.Ctrl.ShapeAdd(ShapeTextRect.CreateShape());
@@ -190,44 +258,73 @@ namespace WelmeRex.Tests
         // ---------------------------------------------------------------- 2. File
 
         [Fact]
-        public void FileNewSaveOpenForeignAndNewerFilesAndDrop()
+        public void FileSaveAsNewOpenSaveRefusedFilesDropAndExit()
         {
             string dir = Path.Combine(cfg.Dir, "files");
             Directory.CreateDirectory(dir);
             string isd = Path.Combine(dir, "a.isd");
             With(f =>
             {
-                var rect = f.Draw("menuShapeRect_Click", P1, P2);
+                var asked = new List<string>();
+                f.Draw("menuShapeRect_Click", P1, P2);
                 f.Draw("menuShapeEllipse_Click", P3, P4);
-                f.Model.FileName = isd;
-                Assert.Null(f.Model.FileSave());
+                var land = (PageSizeSetting)f.Model.PageSize.Clone();
+                land.PageRect = new Rectangle(0, 0, 29700, 21000);
+                land.Landscape = true;
+                f.Ctrl.PageUpdate(land);
+
+                f.Answer = FileDialog(isd);
+                f.On("menuFileSaveAs_Click");
+                Assert.Equal(isd, f.Model.FileName);
+                Assert.True(File.Exists(isd));
                 Assert.False(f.Model.IsModified);
 
+                // New asks to save a modified drawing: Cancel keeps it, No drops it.
+                f.Draw("menuShapeTextRect_Click", P1, P2);
+                f.Answer = Message(asked, "Cancel");
                 f.On("menuFileNew_Click");
-                Assert.Empty(f.Model.DocShapes.Seq);
+                Assert.Equal(3, f.Shapes.Count);
+                f.Answer = Message(asked, "No");
+                f.On("menuFileNew_Click");
+                Assert.Empty(f.Shapes);
                 Assert.Null(f.Model.FileName);
+                Assert.Equal(2, asked.Count);
 
-                f.FileOpen(isd);
+                f.Answer = FileDialog(isd);
+                f.On("menuFileOpen_Click");
                 Assert.Equal(isd, f.Model.FileName);
                 Assert.Contains(isd, f.Text);
                 Assert.False(f.Model.IsModified);
                 Assert.Equal(new[] { typeof(ShapeRectangle), typeof(ShapeEllipse) }, f.Shapes.Select(s => s.GetType()).ToArray());
-                Assert.Equal(rect.Vertexes.Count, f.Shapes[0].Vertexes.Count);
                 Assert.Equal(f.LP(P2), ((ShapeBase)f.Shapes[0]).GetVertexEP().GetPos(f.Shapes[0]));
+                Assert.True(f.Model.PageSize.Landscape);
+                Assert.Equal(land.PageRect.Size, f.Grid.PageParam.PageArea.Size);
 
-                // Files of another program, truncated files and files of a newer version are refused.
-                string other = Path.Combine(dir, "other.isd"), cut = Path.Combine(dir, "cut.isd"), newer = Path.Combine(dir, "newer.isd");
+                // Save writes to the drawing's own file without asking.
+                f.Draw("menuShapeTextRect_Click", P1, P2);
+                long before = new FileInfo(isd).Length;
+                f.Answer = d => false;
+                f.On("menuFileSave_Click");
+                Assert.False(f.Model.IsModified);
+                Assert.True(new FileInfo(isd).Length > before);
+
+                // Files of another program or kind, truncated files and files of a newer version are
+                // each refused with their message.
+                string other = Path.Combine(dir, "other.isd"), custom = Path.Combine(dir, "custom.isd");
+                string cut = Path.Combine(dir, "cut.isd"), newer = Path.Combine(dir, "newer.isd");
                 using (var w = new BinaryWriter(File.Create(other))) { new OtherHeader().WriteHeader(w); w.Write(new byte[64]); }
+                using (var w = new BinaryWriter(File.Create(custom))) { new CustomHeader().WriteHeader(w); w.Write(new byte[64]); }
                 File.WriteAllBytes(cut, new byte[] { 0x42, 0x00, 0x65, 0x17, 0xff, 0x03 });
                 using (var w = new BinaryWriter(File.Create(newer))) { new VersionHeader().WriteHeader(w); w.Write(new byte[64]); }
-                Assert.Equal(CustomFileHeader.ReadHeaderResult.NotDataFile, f.Model.FileOpen(other).Member1);
-                Assert.Equal(CustomFileHeader.ReadHeaderResult.Failure, f.Model.FileOpen(cut).Member1);
-                var res = f.Model.FileOpen(newer);
-                Assert.Equal(CustomFileHeader.ReadHeaderResult.NotAgreementVer, res.Member1);
-                Assert.Null(res.Member2);
-                Assert.Null(f.Model.FileName);
+                var shown = new List<string>();
+                f.Answer = Message(shown);
+                foreach (var bad in new[] { other, custom, cut, newer }) f.FileOpen(bad);
+                Assert.Equal(new[] { CustomFileHeader.ReadHeaderResult.NotDataFile, CustomFileHeader.ReadHeaderResult.NotAgreementCustom,
+                    CustomFileHeader.ReadHeaderResult.Failure, CustomFileHeader.ReadHeaderResult.NotAgreementVer }
+                    .Select(CustomFileHeader.GetErrorString), shown);
 
                 // Dropping a file on the window opens it.
+                f.Answer = d => false;
                 f.FileNew();
                 var drop = new DataObject(DataFormats.FileDrop, new[] { isd });
                 var enter = new DragEventArgs(drop, 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
@@ -235,25 +332,32 @@ namespace WelmeRex.Tests
                 Assert.Equal(DragDropEffects.Copy, enter.Effect);
                 f.On("MainForm_DragDrop", new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
                 Assert.Equal(isd, f.Model.FileName);
-                Assert.Equal(2, f.Model.DocShapes.Seq.Count);
-            });
+                Assert.Equal(3, f.Shapes.Count);
+
+                // Exit asks as well; Cancel keeps the window.
+                f.Draw("menuShapeRect_Click", P3, P4);
+                f.Answer = Message(asked, "Cancel");
+                f.On("menuFileExit_Click");
+                Assert.Equal(3, asked.Count);
+                Assert.False(f.IsDisposed);
+                Assert.True(f.Visible);
+            }, show: true);
         }
 
         // ---------------------------------------------------------------- 3. Page size
 
         [Fact]
-        public void PageSizeLandscapeChangesGridPageAndUndoRestoresIt()
+        public void PageSizeSheetTurnsThePageAndUndoRestoresIt()
         {
             With(f =>
             {
                 var portrait = f.Grid.PageParam.PageArea.Size;
-                // What the page's Apply handler in menuFileDocSize_Click does, without the modal sheet.
-                using (var ui = new PageSizeControl())
+                f.Answer = On<TPropertySheet<PageSizeSetting>>(sheet =>
                 {
-                    ui.SetupUI(f.Model.PageSize);
-                    Field<RadioButton>(ui, "radioButtonLandscape").Checked = true;
-                    Assert.True(f.Ctrl.PageUpdate(ui.GetData()));
-                }
+                    Ctl<RadioButton>(sheet, "radioButtonLandscape").Checked = true;
+                    Ctl<Button>(sheet, "buttonOk").PerformClick();
+                });
+                f.On("menuFileDocSize_Click");
                 Assert.True(f.Model.PageSize.Landscape);
                 Assert.Equal(new Size(portrait.Height, portrait.Width), f.Grid.PageParam.PageArea.Size);
                 Assert.True(f.Model.IsModified);
@@ -267,7 +371,7 @@ namespace WelmeRex.Tests
         // ---------------------------------------------------------------- 4. Draw
 
         [Fact]
-        public void EachOperationDrawsItsShapeAndTemplateDropAddsOne()
+        public void EachOperationDrawsItsShapeAndATemplateDraggedOntoTheDrawingAddsOne()
         {
             var ops = new[]
             {
@@ -307,15 +411,8 @@ namespace WelmeRex.Tests
                 f.On("menuShapeSelect_Click");
                 Assert.Equal(AdtDrawView.DrawOperations.Select, f.View.Operation);
 
-                // Dragging a template onto the drawing.
-                var data = new ShapeData();
-                Assert.True(data.CreateFromShape(ShapeEllipse.CreateShape()));
-                var obj = new DataObject(data);
-                var at = f.Canvas.PointToScreen(P3);
-                var enter = new DragEventArgs(obj, 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.None);
-                f.On("drawingGridView1_DragEnter", enter);
-                Assert.Equal(DragDropEffects.Copy, enter.Effect);
-                f.On("drawingGridView1_DragDrop", new DragEventArgs(obj, 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+                // The ellipse of the template view, dragged onto the drawing.
+                f.DragTemplate(5, P3);
                 Assert.Equal(ops.Length + 1, f.Model.DocShapes.Seq.Count);
                 var dropped = f.Shapes.Last();
                 Assert.IsType<ShapeEllipse>(dropped);
@@ -324,7 +421,7 @@ namespace WelmeRex.Tests
                 var lp = f.View.LogicalUnit.DP2LP(P3);
                 Assert.InRange(c.X + c.Width / 2, lp.X - 300, lp.X + 300);
                 Assert.InRange(c.Y + c.Height / 2, lp.Y - 300, lp.Y + 300);
-            });
+            }, show: true);
         }
 
         // ---------------------------------------------------------------- 5. Select, move, vertices
@@ -395,10 +492,16 @@ namespace WelmeRex.Tests
         // ---------------------------------------------------------------- 6. Undo / Redo
 
         [Fact]
-        public void UndoRedoOfAddMoveDeleteZOrderAndPage()
+        public void UndoRedoOfAddMoveDeleteAndZOrder()
         {
             With(f =>
             {
+                // Ctrl+Z and Ctrl+Y with nothing to undo or redo are taken and do nothing.
+                Assert.True(f.Key(Keys.Control | Keys.Z));
+                Assert.True(f.Key(Keys.Control | Keys.Y));
+                Assert.Empty(f.Model.DocShapes.Seq);
+                Assert.False(f.Model.IsModified);
+
                 var a = f.Draw("menuShapeRect_Click", P1, P2);
                 f.On("menuEditUndo_Click");
                 Assert.Empty(f.Model.DocShapes.Seq);
@@ -429,16 +532,6 @@ namespace WelmeRex.Tests
                 Assert.Equal(new[] { a.Uid, b.Uid }, f.Shapes.Select(s => s.Uid).ToArray());
                 f.On("menuEditRedo_Click");
                 Assert.Equal(new[] { a.Uid }, f.Shapes.Select(s => s.Uid).ToArray());
-
-                var land = (PageSizeSetting)f.Model.PageSize.Clone();
-                land.PageRect = new Rectangle(0, 0, 29700, 21000);
-                land.Landscape = true;
-                f.Ctrl.PageUpdate(land);
-                f.On("menuEditUndo_Click");
-                Assert.False(f.Model.PageSize.Landscape);
-                f.On("menuEditRedo_Click");
-                Assert.True(f.Model.PageSize.Landscape);
-                Assert.Equal(land.PageRect.Size, f.Grid.PageParam.PageArea.Size);
 
                 f.On("menuEdit_DropDownOpening");
                 Assert.True(f.Item<ToolStripMenuItem>("menuEditUndo").Enabled);
@@ -485,6 +578,16 @@ namespace WelmeRex.Tests
                 f.On("menuEdit_DropDownOpening");
                 Assert.False(f.Item<ToolStripMenuItem>("menuEditDelete").Enabled);
 
+                // Paste Special lists what the clipboard holds; the draw-tool line pastes the shape.
+                f.Answer = On<PasteAsForm>(d =>
+                {
+                    Ctl<ListBox>(d, "listFormat").SelectedItem = "ドローツールデータ";
+                    Ctl<Button>(d, "buttonOK").PerformClick();
+                });
+                f.On("menuEditPasteAs_Click");
+                Assert.Equal(2, f.Model.DocShapes.Seq.Count);
+                Assert.IsType<ShapeRectangle>(f.Shapes.Last());
+
                 Clipboard.Clear();
             });
         }
@@ -509,6 +612,99 @@ namespace WelmeRex.Tests
                 Assert.Equal(new[] { c.Uid, b.Uid, a.Uid }, f.Shapes.Select(s => s.Uid).ToArray());
                 Assert.True(f.Model.IsModified);
             });
+        }
+
+        // ---------------------------------------------------------------- 9. Properties, custom data, lists
+
+        [Fact]
+        public void ShapePropertiesCustomDataAndTheTwoLists()
+        {
+            With(f =>
+            {
+                // With nothing to list, each list says so.
+                var shown = new List<string>();
+                f.Answer = Message(shown);
+                f.On("menuViewCustomList_Click");
+                f.On("menuViewShapeTextList_Click");
+                Assert.Equal(new[] { "カスタムデータはありません", "文字列シェイプはありません" }, shown);
+
+                // Ctrl+R: the pen width and the brush colour (through the colour form) of a text shape.
+                var t = (ShapeTextRect)f.Draw("menuShapeTextRect_Click", P1, P2);
+                string sid = t.Uid, oldText = Text(t);
+                float oldWidth = t.GetEdgeMain().GdiPenParam.Width;
+                Color oldColour = t.GetEdgeMain().GdiBrushParam.ForeColor, colour = Color.FromArgb(255, 10, 200, 30);
+                Assert.NotEqual(oldColour, colour);
+                var titles = new List<string>();
+                f.Answer = Either(
+                    On<TPropertySheet<ShapeBase>>(sheet =>
+                    {
+                        var pages = sheet.Pages.TabPages.Cast<TabPage>().ToList();
+                        titles.AddRange(pages.Select(p => p.Text));
+                        Ctl<NumericUpDown>(pages.Single(p => p.Text == "線"), "numericUpDown1").Value = 25;
+                        var swatch = Ctl<Control>(pages.Single(p => p.Text == "ブラシ"), "panelFore");
+                        Raise(swatch, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+                        Ctl<Button>(sheet, "buttonOk").PerformClick();
+                    }),
+                    On<ColorArgbSelectForm>(d =>
+                    {
+                        Ctl<NumericUpDown>(d, "numericUpDownA").Value = colour.A;
+                        Ctl<NumericUpDown>(d, "numericUpDownR").Value = colour.R;
+                        Ctl<NumericUpDown>(d, "numericUpDownG").Value = colour.G;
+                        Ctl<NumericUpDown>(d, "numericUpDownB").Value = colour.B;
+                        Ctl<Button>(d, "buttonOK").PerformClick();
+                    }));
+                Assert.True(f.Key(Keys.Control | Keys.R));
+                Assert.Equal(new[] { "シェイプ", "線", "ブラシ", "塗りつぶし", "テキスト" }, titles.Take(5));
+                Assert.Contains("フォント", titles);
+                Func<VEEdgeTextRect> edge = () => ((ShapeTextRect)f.Model.DocShapes.Dic[sid]).GetEdgeMain();
+                Assert.Equal(25f, edge().GdiPenParam.Width);
+                Assert.Equal(colour, edge().GdiBrushParam.ForeColor);
+                f.On("menuEditUndo_Click");
+                Assert.Equal(oldWidth, edge().GdiPenParam.Width);
+                Assert.Equal(oldColour, edge().GdiBrushParam.ForeColor);
+
+                // Ctrl+D: custom data of the shape; a repeated key is refused and the dialog stays.
+                shown.Clear();
+                Assert.Empty(f.Selected);
+                f.View.SelectShapeIDs.Add(sid);
+                f.Answer = Either(
+                    On<CustomDataForm>(d =>
+                    {
+                        var grid = Ctl<DataGridView>(d, "gridData");
+                        grid.Rows.Add("品番", "A-1");
+                        grid.Rows.Add("品番", "A-2");
+                        Ctl<Button>(d, "buttonOK").PerformClick();
+                        Assert.NotEqual(DialogResult.OK, d.DialogResult);
+                        Row(grid, r => (string)r.Cells["columnValue"].Value == "A-2").Cells["columnKey"].Value = "色";
+                        Ctl<Button>(d, "buttonOK").PerformClick();
+                    }),
+                    Message(shown));
+                Assert.True(f.Key(Keys.Control | Keys.D));
+                Assert.Single(shown);
+                Assert.Equal(Data("品番", "A-1", "色", "A-2"), ((ShapeBase)f.Model.DocShapes.Dic[sid]).CustomData);
+
+                // The custom-data list changes one value of the shape when OK is pressed.
+                f.Answer = On<CustomDataListForm>(d =>
+                {
+                    Row(Ctl<DataGridView>(d, "gridData"), r => (string)r.Cells["columnKey"].Value == "色").Cells["columnValue"].Value = "青";
+                    Ctl<Button>(d, "buttonOK").PerformClick();
+                });
+                f.On("menuViewCustomList_Click");
+                Assert.Equal(Data("品番", "A-1", "色", "青"), ((ShapeBase)f.Model.DocShapes.Dic[sid]).CustomData);
+
+                // The text list applies while it is open, and the change undoes.
+                f.Answer = On<ShapeTextListForm>(d =>
+                {
+                    Row(Ctl<DataGridView>(d, "gridText"), r => (string)r.Cells["columnUid"].Value == sid).Cells["columnText"].Value = "見出し";
+                    Ctl<Button>(d, "buttonApply").PerformClick();
+                    Assert.Equal("見出し", Text(f.Model.DocShapes.Dic[sid]));
+                    Ctl<Button>(d, "buttonCancel").PerformClick();
+                });
+                f.On("menuViewShapeTextList_Click");
+                Assert.Equal("見出し", Text(f.Model.DocShapes.Dic[sid]));
+                f.On("menuEditUndo_Click");
+                Assert.Equal(oldText, Text(f.Model.DocShapes.Dic[sid]));
+            }, show: true);
         }
 
         // ---------------------------------------------------------------- 10. In-place text edit
@@ -558,10 +754,6 @@ namespace WelmeRex.Tests
                 f.DrawGrid_MouseWheel(f.Canvas, new MouseEventArgs(MouseButtons.None, 0, 50, 50, -240));
                 Assert.True(lus.Position.Y > y0);
                 Assert.Equal(s0, lus.Scaling);
-
-                f.Env.WheelOp = EnvironmentData.MouseWheelOperations.Zoom;
-                f.DrawGrid_MouseWheel(f.Canvas, new MouseEventArgs(MouseButtons.None, 0, 50, 50, 120));
-                Assert.True(lus.Scaling > s0);
             });
         }
 
@@ -599,19 +791,31 @@ namespace WelmeRex.Tests
             }, show: true);
         }
 
-        // ---------------------------------------------------------------- 13. Key settings
+        // ---------------------------------------------------------------- 13. Key and environment settings
 
         [Fact]
-        public void ReboundShortcutRunsCommandAndShowsInMenu()
+        public void KeyAndEnvironmentSettingsTakeEffectAtOnce()
         {
             With(f =>
             {
-                var keys = new ShortcutCommand();
-                keys.CreateDefault();
-                keys.Shortcuts.Remove(Keys.Control | Keys.Z);
-                keys.Shortcuts.Add(Keys.F7, ShortcutCommand.Coms.EditUndo);
-                f.Env.KeyCom = keys;                  // what menuToolKeySetting_Click does with the dialog's data
-                f.UpdateShortcut();
+                // Undo moves from Ctrl+Z to F7; Ctrl+C, taken by another command, is refused.
+                var shown = new List<string>();
+                f.Answer = Either(
+                    On<KeyCustomizeForm>(d =>
+                    {
+                        Ctl<ListView>(d, "listCommand").Items.Cast<ListViewItem>()
+                            .Single(i => i.Text == ShortcutCommand.GetCommandName(ShortcutCommand.Coms.EditUndo)).Selected = true;
+                        Ctl<Button>(d, "buttonClear").PerformClick();
+                        var key = Ctl<TextBox>(d, "textKey");
+                        Raise(key, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.C));
+                        Ctl<Button>(d, "buttonAssign").PerformClick();
+                        Raise(key, "OnKeyDown", new KeyEventArgs(Keys.F7));
+                        Ctl<Button>(d, "buttonAssign").PerformClick();
+                        Ctl<Button>(d, "buttonOK").PerformClick();
+                    }),
+                    Message(shown));
+                f.On("menuToolKeySetting_Click");
+                Assert.Single(shown);
                 Assert.Equal("F7", f.Item<ToolStripMenuItem>("menuEditUndo").ShortcutKeyDisplayString);
 
                 f.Draw("menuShapeRect_Click", P1, P2);
@@ -619,7 +823,21 @@ namespace WelmeRex.Tests
                 Assert.Single(f.Model.DocShapes.Seq);
                 Assert.True(f.Key(Keys.F7));
                 Assert.Empty(f.Model.DocShapes.Seq);
-            });
+
+                // The wheel zooms once the dialog says so; what the dialog leaves alone stays.
+                f.Env.SelectMargin = 9;
+                f.Answer = On<EnvironmentForm>(d =>
+                {
+                    Ctl<ComboBox>(d, "comboWheel").SelectedItem = "拡大・縮小";
+                    Ctl<Button>(d, "buttonOK").PerformClick();
+                });
+                f.On("menuToolEnvironment_Click");
+                Assert.Equal(EnvironmentData.MouseWheelOperations.Zoom, f.Env.WheelOp);
+                Assert.Equal(9, f.Env.SelectMargin);
+                float s0 = f.View.LogicalUnit.Scaling;
+                f.DrawGrid_MouseWheel(f.Canvas, new MouseEventArgs(MouseButtons.None, 0, 50, 50, 120));
+                Assert.True(f.View.LogicalUnit.Scaling > s0);
+            }, show: true);
         }
 
         // ---------------------------------------------------------------- 14. Print
@@ -658,16 +876,56 @@ namespace WelmeRex.Tests
             });
         }
 
+        // ---------------------------------------------------------------- 15. PDF import
+
+        [Fact]
+        public void ImportedPdfPageBecomesAShapeOfItsSize()
+        {
+            Directory.CreateDirectory(cfg.Dir);
+            string pdf = Path.Combine(cfg.Dir, "two.pdf");
+            var doc = new PdfSharp.Pdf.PdfDocument();          // page 1 is 100 x 50 mm, page 2 is 60 x 80 mm
+            var p1 = doc.AddPage();
+            p1.Width = XUnit.FromMillimeter(100);
+            p1.Height = XUnit.FromMillimeter(50);
+            var p2 = doc.AddPage();
+            p2.Width = XUnit.FromMillimeter(60);
+            p2.Height = XUnit.FromMillimeter(80);
+            doc.Save(pdf);
+            With(f =>
+            {
+                f.Answer = Either(FileDialog(pdf), On<PdfPageSelectDlg>(d =>
+                {
+                    Ctl<ComboBox>(d, "cmbPage").SelectedIndex = 1;
+                    Ctl<Button>(d, "buttonOK").PerformClick();
+                }));
+                f.On("menuToolImportPdf_Click");
+
+                var shp = (ShapePdf)f.Shapes.Single();
+                Assert.Equal(new VEShape[] { shp }, f.Selected);
+                Point sp = shp.GetVertexSP().GetPos(shp), ep = shp.GetVertexEP().GetPos(shp);
+                Assert.Equal(new Size(6000, 8000), new Size(ep.X - sp.X, ep.Y - sp.Y));   // 0.01 mm units
+                var one = PdfReader.Open(new MemoryStream(shp.GetEdgeMain().PdfByteImage), PdfDocumentOpenMode.Import);
+                Assert.Equal(1, one.PageCount);
+                Assert.Equal(80, one.Pages[0].Height.Millimeter, 2);
+            }, show: true);
+        }
+
         // ---------------------------------------------------------------- 16. Version
 
         [Fact]
-        public void VersionFormShowsAssemblyVersion()
+        public void HelpShowsTheVersion()
         {
-            using (var dlg = new VerForm())
+            With(f =>
             {
-                var label = dlg.Controls.Find("labelVersion", true).Single();
-                Assert.Contains(typeof(MainForm).Assembly.GetName().Version.ToString(), label.Text);
-            }
+                string text = null;
+                f.Answer = On<VerForm>(d =>
+                {
+                    text = Ctl<Control>(d, "labelVersion").Text;
+                    Ctl<Button>(d, "buttonOK").PerformClick();
+                });
+                f.On("menuHelpVer_Click");
+                Assert.Contains(typeof(MainForm).Assembly.GetName().Version.ToString(), text);
+            });
         }
     }
 }

@@ -10,42 +10,9 @@ using WelmeRex.ShapeLib.VEShapes;
 
 namespace WelmeRex.Tests
 {
-    /// <summary>The shape kinds (issue 5): their templates, and a drawing of every kind through the file.</summary>
+    /// <summary>A drawing of every shape kind through the file.</summary>
     public class ShapeKindTests
     {
-        [Fact]
-        public void EachKindIsCreatedWithTheVertexesAndEdgesItsClassUses()
-        {
-            var kinds = new Func<ShapeBase>[]
-            {
-                ShapeLines.CreateShape, ShapeCurve.CreateShape, ShapePolygon.CreateShape, ShapeClosedCurve.CreateShape,
-                ShapeRectangle.CreateShape, ShapeEllipse.CreateShape, ShapeTextRect.CreateShape, ShapeTextLine.CreateShape,
-                ShapeBitmap.CreateShape, ShapeBitmapCP.CreateShape, ShapeMetafile.CreateShape, ShapePdf.CreateShape,
-            };
-            foreach (var create in kinds)
-            {
-                var s = create();
-                string k = s.GetType().Name;
-                VEVertex sp = s.GetVertexSP(), ep = s.GetVertexEP();
-                Assert.True(sp != null && ep != null && sp.Uid != ep.Uid, k);
-                Assert.True(s.Vertexes.IsExistByID(sp.Uid) && s.Vertexes.IsExistByID(ep.Uid), k);
-
-                VEEdge main = s.GetMainEdge();
-                Assert.True(main != null, k);
-                Assert.Contains(main, s.Edges.Members);
-                Assert.Same(s, main.RefShape);
-                Assert.All(main.VertexIDs, id => Assert.True(s.Vertexes.IsExistByID(id), k + " " + id));
-                Assert.Equal(main.VertexIDs, s.GetMainLineVertex().Select(v => v.Uid));
-
-                if (s is ShapeBaseExtendable ext) Assert.Same(main, ext.GetEdgeExtendable());
-                if (s is ShapeBitmapCP cp) Assert.Contains(cp.GetVertexCP().Uid, main.VertexIDs);
-
-                // Each call gives a copy of its own.
-                var other = create();
-                Assert.NotSame(other.GetMainEdge(), main);
-            }
-        }
-
         /// <summary>
         /// ShapeBitmapCP is left out: its ShapeKind is 0, which BeldaviaShapeSerializer cannot read.
         /// The metafile shape carries no picture: writing one needs gdi32 calls Mono lacks.

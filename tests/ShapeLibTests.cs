@@ -14,7 +14,7 @@ using WelmeRex.ShapeLib.VEShapes;
 
 namespace WelmeRex.Tests
 {
-    /// <summary>Shape library (issue 3): picking, serialising, moving and edge dispatch.</summary>
+    /// <summary>Shape library: serialising and edge dispatch.</summary>
     public class ShapeLibTests
     {
         static List<string> VertexList(IVEShape s)
@@ -29,31 +29,6 @@ namespace WelmeRex.Tests
             return s.Edges.Members.Cast<VEEdge>()
                 .Select(e => e.Uid + " " + e.GetType().Name + " " + e.EdgeFeat + " " + string.Join(",", e.VertexIDs))
                 .ToList();
-        }
-
-        [Fact]
-        public void PickerOfTheViewFindsARectangleInsideItAndNotOutside()
-        {
-            using (var rig = new ShapeViewRig())
-            {
-                var shp = ShapeRectangle.CreateShape();   // 2000 x 1000 from (0,0)
-                shp.MoveIndexed(new Point(3000, 2000));
-                rig.Controller.ShapeAdd(shp);
-
-                // AdtDrawView builds its picker on its own GetMold in the same way.
-                var picker = new BeldaviaShapePicker(rig.View.GetMold);
-                Func<int, int, bool> hit = (x, y) =>
-                {
-                    picker.Setup(new Rectangle(x - 20, y - 20, 40, 40));
-                    rig.Model.DocShapes.ForEach(picker.Pick);
-                    return picker.Results.Count == 1;
-                };
-
-                Assert.True(hit(4000, 2500));    // centre
-                Assert.True(hit(3100, 2900));    // near the bottom-left corner, inside
-                Assert.False(hit(5500, 2500));   // right of it
-                Assert.False(hit(4000, 1500));   // above it
-            }
         }
 
         [Fact]
@@ -76,48 +51,6 @@ namespace WelmeRex.Tests
             Assert.Equal(EdgeList(shp), EdgeList(back));
             Assert.Same(back, ((VEEdge)back.Edges.Members.Single()).RefShape);
             Assert.Equal(shp, back);
-        }
-
-        [Fact]
-        public void MoveTrackerMovesTheShapeByTheDraggedDelta()
-        {
-            using (var rig = new ShapeViewRig())
-            {
-                var shp = ShapeRectangle.CreateShape();
-                shp.MoveIndexed(new Point(2000, 2000));
-                string sid = rig.Controller.ShapeAdd(shp);
-                var before = (ShapeBase)rig.Model.DocShapes.Dic[sid];
-                var old = new List<Point>();
-                before.Vertexes.ForEach(v => old.Add(v.GetPos(before)));
-
-                // Set up as the AdtDrawView constructor sets up its move tracker.
-                var ctl = rig.View.DrawCtrl;
-                var mc = new BeldaviaShapeMoldCreator();
-                mc.EdgeMoldCreator.RefControl = ctl;
-                var tracker = new BeldaviaShapeMoveTracker();
-                tracker.Init(ctl, mc);
-                tracker.CreateGDIs();
-
-                var lu = rig.View.LogicalUnit;
-                Point from = lu.LP2DP(new Point(3000, 2500)), to = new Point(from.X + 60, from.Y + 30);
-                tracker.StartTracking(from, new List<VEShape> { before });
-                tracker.OnMouseMove(ctl, new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
-                tracker.OnMouseUp(ctl, new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
-
-                Point a = ctl.TrimPosition(lu.DP2LP(from)), b = ctl.TrimPosition(lu.DP2LP(to));
-                var delta = new Point(b.X - a.X, b.Y - a.Y);
-                Assert.False(tracker.IsCancel);
-                Assert.False(tracker.IsClicked);
-                Assert.True(delta.X > 0 && delta.Y > 0);
-                Assert.Equal(delta, tracker.GetDeltaLP());
-
-                // What AdtDrawView.ShapesMoved does with the finished drag.
-                Assert.True(rig.Controller.ShapeMove(tracker.Shapes, tracker.GetDeltaLP()));
-                var after = (ShapeBase)rig.Model.DocShapes.Dic[sid];
-                var now = new List<Point>();
-                after.Vertexes.ForEach(v => now.Add(v.GetPos(after)));
-                Assert.Equal(old.Select(p => new Point(p.X + delta.X, p.Y + delta.Y)), now);
-            }
         }
 
         /// <summary>

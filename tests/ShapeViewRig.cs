@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using WelmeRex.Beldavia.BeldaviaDrawTool;
 using WelmeRex.GuiLib.DrawingGrids;
@@ -44,28 +45,42 @@ namespace WelmeRex.Tests
     }
 
     /// <summary>
-    /// While alive, a timer looks at modal forms (the timer ticks inside their message loop).
-    /// Each one is offered to the handler; one it does not take is closed and recorded in
-    /// Unexpected, so a message box fails the test instead of hanging it.
+    /// While alive, a timer looks for new modal forms (it ticks inside their message loop) and posts
+    /// each to the handler, which answers it through its controls. The handler runs in the form's own
+    /// loop, not in the tick, so a dialog it opens in turn is seen as well. A form the handler does
+    /// not take, or on which it throws, is closed and recorded in Unexpected, so a message box fails
+    /// the test instead of hanging it.
     /// </summary>
     internal sealed class ModalDialogWatch : IDisposable
     {
         readonly Timer timer = new Timer { Interval = 50 };
+        readonly HashSet<Form> seen = new HashSet<Form>();
         public readonly List<string> Unexpected = new List<string>();
 
-        public ModalDialogWatch(Func<Form, bool> handler = null)
+        public ModalDialogWatch(Func<Form, bool> handler)
         {
             timer.Tick += (s, e) =>
             {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToList())
-                {
-                    if (handler != null && handler(f)) continue;
-                    Unexpected.Add(f.GetType().Name + ": " + f.Text + " "
-                        + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
-                    f.Close();
-                }
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(x => x.Modal && seen.Add(x)).ToList())
+                    f.BeginInvoke((Action)(() =>
+                    {
+                        string fault;
+                        try { fault = handler(f) ? null : ""; }
+                        catch (Exception ex) { fault = ex.ToString(); }
+                        if (fault == null) return;
+                        Unexpected.Add(f.GetType().Name + ": " + f.Text + " " + MessageText(f) + " "
+                            + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)) + fault);
+                        f.Close();
+                    }));
             };
             timer.Start();
+        }
+
+        /// <summary>The text of a message box (Mono's MessageBoxForm keeps it in a field).</summary>
+        public static string MessageText(Form f)
+        {
+            var fi = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return fi == null ? null : (string)fi.GetValue(f);
         }
 
         public void Dispose()

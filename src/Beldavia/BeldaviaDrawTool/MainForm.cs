@@ -1144,10 +1144,12 @@ namespace WelmeRex.Beldavia.BeldaviaDrawTool
                         view.ShapeDelete();
                         return true;
                     case ShortcutCommand.Coms.EditUndo:
-                        controller.Undo();
+                        if (controller.IsUndoable)
+                            controller.Undo();
                         return true;
                     case ShortcutCommand.Coms.EditRedo:
-                        controller.Redo();
+                        if (controller.IsRedoable)
+                            controller.Redo();
                         return true;
                     case ShortcutCommand.Coms.EditDelete:
                         view.ShapeDelete();

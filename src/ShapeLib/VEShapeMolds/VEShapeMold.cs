@@ -14,11 +14,12 @@ namespace WelmeRex.ShapeLib.VEShapeMolds
         public static bool IsRegionSave;
 
         /// <summary>
-        /// Regions are kept at 1/MoldScale of the logical units. Mono's libgdiplus tests a region
-        /// through a bitmap of its bounds and aborts when that bitmap passes 256 KB, which a
-        /// shape of a few centimetres in 0.01 mm units already does.
+        /// Regions are kept at 1/MoldScale of the logical units: 32 under Mono, whose libgdiplus
+        /// tests a region through a bitmap of its bounds and aborts when that bitmap passes 256 KB
+        /// (a shape of a few centimetres in 0.01 mm units already does); 1 elsewhere, where GDI+
+        /// tests regions at their full size.
         /// </summary>
-        protected const int MoldScale = 32;
+        protected static readonly int MoldScale = Type.GetType("Mono.Runtime") != null ? 32 : 1;
 
         protected static Region CreateRegion(GraphicsPath gp)
         {
