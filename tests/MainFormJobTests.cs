@@ -167,7 +167,21 @@ namespace WelmeRex.Tests
                     "mousemove " + (a.X + 8) + " " + (a.Y + 8), "mousemove " + (a.X + 20) + " " + (a.Y + 20),
                     "mousemove " + b.X + " " + b.Y, "mousemove " + (b.X + 2) + " " + (b.Y + 2), "mouseup 1",
                     "mousemove " + (away.Right - 1) + " " + (away.Bottom - 1));
-                using (var x = Process.Start("xdotool", steps))
+                Xdotool(steps);
+            }
+            /// <summary>Runs act while a modifier key is held down on the X keyboard.</summary>
+            public void Hold(string key, Keys modifier, Action act)
+            {
+                var at = PointToScreen(Point.Empty);          // X keys go to the window under the pointer
+                Xdotool("mousemove " + (at.X + 2) + " " + (at.Y + 2) + " keydown " + key);
+                Assert.Equal(modifier, ModifierKeys);
+                try { act(); }
+                finally { Xdotool("keyup " + key); }
+            }
+            /// <summary>Runs xdotool, handling the window's events while it runs and just after.</summary>
+            static void Xdotool(string args)
+            {
+                using (var x = Process.Start("xdotool", args))
                 {
                     var sw = Stopwatch.StartNew();
                     while (!x.HasExited && sw.ElapsedMilliseconds < 10000) { Application.DoEvents(); Thread.Sleep(20); }
@@ -447,7 +461,7 @@ namespace WelmeRex.Tests
                 Assert.Equal(2, f.Selected.Count);
                 f.Click(edge(b));
                 Assert.Equal(new VEShape[] { b }, f.Selected);
-                Call(f.View, "addSelectShapeID", a.Uid);                   // what the extra-select key ends in
+                f.Hold("shift", Keys.Shift, () => f.Click(edge(a)));       // the extra-select key adds to the selection
                 Assert.Equal(2, f.Selected.Count);
 
                 // Dragging a selected shape moves the whole selection.
@@ -469,16 +483,13 @@ namespace WelmeRex.Tests
                 a = (ShapeBase)f.Model.DocShapes.Dic[a.Uid];
                 Assert.Equal(f.LP(target), a.GetVertexEP().GetPos(a));
 
-                // Lines: a vertex is added at the start point (Ctrl-drag ends in VertexAdd) and removed
-                // again by dragging it onto its neighbour.
+                // Lines: a vertex is added at the start point by a Ctrl-drag and removed again by
+                // dragging it onto its neighbour.
                 Point lsp = new Point(40, 110), lep = new Point(40, 200), moved = new Point(70, 120);
                 var ln = (ShapeLines)f.Draw("menuShapeLines_Click", lsp, lep);
                 Assert.Equal(2, ln.GetMainLineVertex().Count);
                 Point spDP = f.DP(ln, ln.GetVertexSP());
-                var rectLP = f.View.LogicalUnit.DP2LP(new Rectangle(spDP.X - 3, spDP.Y - 3, 6, 6));
-                Assert.True((bool)Call(f.View, "VertexAdd", ln, rectLP, spDP));
-                Call(f, "viewCtrl_MouseMove", f.Canvas, new MouseEventArgs(MouseButtons.Left, 1, moved.X, moved.Y, 0));
-                Call(f, "viewCtrl_MouseUp", f.Canvas, new MouseEventArgs(MouseButtons.Left, 1, moved.X, moved.Y, 0));
+                f.Hold("ctrl", Keys.Control, () => f.Drag(spDP, moved));
                 ln = (ShapeLines)f.Model.DocShapes.Dic[ln.Uid];
                 Assert.Equal(new[] { f.LP(moved), f.LP(lsp), f.LP(lep) }, ln.GetMainLineVertex().Select(v => v.GetPos(ln)).ToArray());
 
@@ -486,7 +497,7 @@ namespace WelmeRex.Tests
                 f.Drag(spDP, moved);
                 ln = (ShapeLines)f.Model.DocShapes.Dic[ln.Uid];
                 Assert.Equal(new[] { f.LP(moved), f.LP(lep) }, ln.GetMainLineVertex().Select(v => v.GetPos(ln)).ToArray());
-            });
+            }, show: true);
         }
 
         // ---------------------------------------------------------------- 6. Undo / Redo
@@ -509,15 +520,16 @@ namespace WelmeRex.Tests
                 Assert.Single(f.Model.DocShapes.Seq);
 
                 var b = f.Draw("menuShapeEllipse_Click", P3, P4);
-                f.View.SelectShapeIDs.Add(a.Uid);
-                Point before = ((ShapeBase)a).GetVertexSP().GetPos(a);
-                f.Ctrl.ShapeMove(f.View.SelectedShape, new Point(400, 200));
                 Func<Point> posA = () => { var s = (ShapeBase)f.Model.DocShapes.Dic[a.Uid]; return s.GetVertexSP().GetPos(s); };
-                Assert.Equal(new Point(before.X + 400, before.Y + 200), posA());
+                Point before = posA(), from = f.View.LogicalUnit.LP2DP(new Point(before.X + 1000, before.Y));
+                f.Click(from);                                  // a point on the top edge selects it
+                f.Drag(from, new Point(from.X + 40, from.Y + 30));
+                Point moved = posA();
+                Assert.True(moved.X > before.X && moved.Y > before.Y);
                 f.On("menuEditUndo_Click");
                 Assert.Equal(before, posA());
                 f.On("menuEditRedo_Click");
-                Assert.Equal(new Point(before.X + 400, before.Y + 200), posA());
+                Assert.Equal(moved, posA());
 
                 f.View.SelectShapeIDs.Add(a.Uid);
                 f.On("menuEditShapeToFront_Click");
