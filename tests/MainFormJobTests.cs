@@ -19,12 +19,10 @@ using WelmeRex.Beldavia.BeldaviaShapes;
 using WelmeRex.DrawUtil.PageSettings;
 using WelmeRex.GuiLib.DrawingGrids;
 using WelmeRex.GuiLib.DrawingUIs;
-using WelmeRex.GuiLib.GdiParamUIs;
 using WelmeRex.GuiLib.PdfPageSelect;
 using WelmeRex.GuiLib.PropertySheets;
 using WelmeRex.ShapeLib.VEShapes;
 using WelmeRex.StdLib.ExIOs;
-using Timer = System.Windows.Forms.Timer;
 
 namespace WelmeRex.Tests
 {

@@ -11,8 +11,7 @@ namespace WelmeRex.Tests
 {
     /// <summary>
     /// Model, controller and draw view joined as MainForm.FileNew joins them, on a DrawingGridView
-    /// in a plain form (not shown). Under Mono keep hit-tested shapes small: libgdiplus aborts the
-    /// process in Region.IsVisible for regions over about 2000 x 1000 logical units.
+    /// in a plain form (not shown).
     /// </summary>
     internal sealed class ShapeViewRig : IDisposable
     {
