@@ -1186,14 +1186,9 @@ namespace WelmeRex.Beldavia.BeldaviaDrawTool
                 // Print preview draws from the physical page corner, but a real printer's Graphics
                 // starts at the printable area. That is why the hard-margin shift is applied only
                 // when not previewing.
-                if (sender is PrintDocument &&
-                    !((PrintDocument)sender).PrintController.IsPreview)
-                {
-                    // Matrix.Translate and Scale prepend by default, so the last call here applies
-                    // first to drawing coordinates. Reordering these calls changes which unit each
-                    // offset is in.
-                    work_mat.Translate(-e.PageSettings.HardMarginX, -e.PageSettings.HardMarginY);
-                }
+                // Matrix.Translate and Scale prepend by default, so the last call here applies
+                // first to drawing coordinates. Reordering these calls changes which unit each
+                // offset is in.
 
 
                 SizeF zscale;
