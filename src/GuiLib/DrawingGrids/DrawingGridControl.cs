@@ -240,7 +240,7 @@ namespace WelmeRex.GuiLib.DrawingGrids
             // using block.
             using (DGridGdiObjs gdis = new DGridGdiObjs(gdi_prms))
             {
-                if (RefRsH != null && RefRsH != null)
+                if (RefRsH != null && RefRsV != null)
                 {
                     DrawXStep(e.Graphics, gdis, rect);
                     DrawYStep(e.Graphics, gdis, rect);
