@@ -176,6 +176,12 @@ namespace WelmeRex.Tests
                 try { act(); }
                 finally { Xdotool("keyup " + key); }
             }
+            /// <summary>Presses a key on the X keyboard, which goes to the focused control.</summary>
+            public void Press(string key)
+            {
+                var at = PointToScreen(Point.Empty);          // X keys go to the window under the pointer
+                Xdotool("mousemove " + (at.X + 2) + " " + (at.Y + 2) + " key " + key);
+            }
             /// <summary>Runs xdotool, handling the window's events while it runs and just after.</summary>
             static void Xdotool(string args)
             {
@@ -764,7 +770,15 @@ namespace WelmeRex.Tests
                 f.DrawGrid_MouseWheel(f.Canvas, new MouseEventArgs(MouseButtons.None, 0, 50, 50, -240));
                 Assert.True(lus.Position.Y > y0);
                 Assert.Equal(s0, lus.Scaling);
-            });
+
+                // End on the focused scroll bar takes the view to the far end.
+                var hs = f.Grid.Decorator.HScroll;
+                var x0 = lus.Position.X;
+                hs.Focus();
+                f.Press("End");
+                Assert.NotEqual(x0, lus.Position.X);
+                Assert.Equal(hs.Value, lus.Position.X);
+            }, show: true);
         }
 
         // ---------------------------------------------------------------- 12. Toolbars

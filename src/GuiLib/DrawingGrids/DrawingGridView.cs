@@ -320,7 +320,7 @@ namespace WelmeRex.GuiLib.DrawingGrids
 
         private void ScrollBar_Scroll(object sender, ScrollEventArgs e)
         {
-            // Only incremental steps and thumb tracking are applied. EndScroll, First, Last and
+            // Incremental steps, thumb tracking, First and Last are applied. EndScroll and
             // ThumbPosition return early, which avoids handling the same final value twice.
             if (e.ScrollOrientation == ScrollOrientation.HorizontalScroll)
             {
@@ -331,6 +331,8 @@ namespace WelmeRex.GuiLib.DrawingGrids
                     case ScrollEventType.LargeDecrement:
                     case ScrollEventType.LargeIncrement:
                     case ScrollEventType.ThumbTrack:
+                    case ScrollEventType.First:
+                    case ScrollEventType.Last:
                         break;
                     default: return;
                 }
@@ -345,6 +347,8 @@ namespace WelmeRex.GuiLib.DrawingGrids
                     case ScrollEventType.LargeDecrement:
                     case ScrollEventType.LargeIncrement:
                     case ScrollEventType.ThumbTrack:
+                    case ScrollEventType.First:
+                    case ScrollEventType.Last:
                         break;
                     default: return;
                 }
