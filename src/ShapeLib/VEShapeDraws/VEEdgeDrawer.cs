@@ -636,6 +636,7 @@ namespace WelmeRex.ShapeLib.VEShapeDraws
 							// 座標もUpdate
 							int w2 = rcMea.Width / 2;
 							int h2 = rcMea.Height / 2;
+							rcEnc = new Rectangle(rcMea.X + w2 - rcEnc.Right, rcMea.Y + h2 - rcEnc.Bottom, rcEnc.Width, rcEnc.Height);
 							rcMea.X = -w2;
 							rcMea.Y = -h2;
 						}
