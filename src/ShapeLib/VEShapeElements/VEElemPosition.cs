@@ -706,10 +706,9 @@ namespace WelmeRex.ShapeLib.VEShapeElements
             Point vec1 = DrawUtil.DrawUtils.PointUtil.Minus(pt2, pt1);
             Point vec3 = DrawUtil.DrawUtils.PointUtil.Minus(pt2_cross, pt1);
 
-            // The sign test puts the foot on the pt2 side of pt1 or behind it, giving a positive
-            // or negative ratio. Example: pt1 (0,0), pt2 (10,0), foot (-5,0) gives -0.5.
-            if (Math.Sign(vec1.X) == Math.Sign(vec3.X) &&
-                Math.Sign(vec1.Y) == Math.Sign(vec3.Y))
+            // The sign of the dot product puts the foot on the pt2 side of pt1 or behind it, giving
+            // a positive or negative ratio. Example: pt1 (0,0), pt2 (10,0), foot (-5,0) gives -0.5.
+            if ((long)vec1.X * vec3.X + (long)vec1.Y * vec3.Y >= 0)
             {// 4. 交点がオリジナルと同じ向きに存在
                 FarRatio = w2 / w1;
             }
