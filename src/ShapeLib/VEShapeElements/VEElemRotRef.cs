@@ -13,6 +13,8 @@ namespace WelmeRex.ShapeLib.VEShapeElements
     {
         public VEElemRotRef() { }
 
+        private bool resolving_angle;
+
         public override int ElemType
         {
             get { return 302; }
@@ -47,8 +49,11 @@ namespace WelmeRex.ShapeLib.VEShapeElements
             IHaveVertElems hv = (IHaveVertElems)v;
             if (hv.VertElems == null) { return 0d; }
             if (hv.VertElems.ElmRot == null) { return 0d; }
-            // If the referenced vertex points back to this one, the recursion never ends.
-            return hv.VertElems.ElmRot.GetAngleRad(shp);
+            // A chain of references that leads back to this element yields 0.
+            if (resolving_angle) { return 0d; }
+            resolving_angle = true;
+            try { return hv.VertElems.ElmRot.GetAngleRad(shp); }
+            finally { resolving_angle = false; }
         }
 
 
