@@ -36,8 +36,8 @@ namespace WelmeRex.ShapeLib.VEShapeElements
             // 指数分余分に加算する
             r += IndexAngleRad;
             // 規定範囲に補正する
-            while (r > Math.PI) { r -= Math.PI; }
-            while (r < -Math.PI) { r += Math.PI; }
+            while (r > Math.PI) { r -= 2 * Math.PI; }
+            while (r < -Math.PI) { r += 2 * Math.PI; }
 
             return r;
         }
