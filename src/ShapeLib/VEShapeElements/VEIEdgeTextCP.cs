@@ -293,11 +293,15 @@ namespace WelmeRex.ShapeLib.VEShapeElements
         /// <param name="w"></param>
         public override void WriteShape(IVEShape shp, System.IO.BinaryWriter w)
         {
-            // Only VEIShape instances are written. Other shapes write nothing, and ReadShape would
-            // then misread the stream.
+            // VEIShape instances are written here. Other shapes are written by the base
+            // serializer.
             if (shp is VEIShape)
             {
                ((VEIShape)shp).Write(w);
+            }
+            else
+            {
+                base.WriteShape(shp, w);
             }
         }
         /// <summary>
