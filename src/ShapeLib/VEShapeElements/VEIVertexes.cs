@@ -119,8 +119,7 @@ namespace WelmeRex.ShapeLib.VEShapeElements
             w.Write(verts.Values.Count);
             foreach (IVEVertex v in verts.Values)
             {
-                IVEVertex vc = (IVEVertex)v;
-                ((VEIVertex)vc).Write(w);
+                ((VEVertex)v).Write(w);
             }
         }
 
