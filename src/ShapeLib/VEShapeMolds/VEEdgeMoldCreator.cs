@@ -937,11 +937,11 @@ namespace WelmeRex.ShapeLib.VEShapeMolds
                     {
                         // Even spacing gives every character an equal cell. For example, a width
                         // of 120 with 4 characters gives 30 per cell.
-                        float fx = rcTxt.Width / tp.DispText.Length;
+                        float fx = rcTxt.Width / txt.Length;
                         float x = rcTxt.X;
-                        for (int i = 0; i < tp.DispText.Length; i++)
+                        for (int i = 0; i < txt.Length; i++)
                         {
-                            string s = new string(tp.DispText[i], 1);
+                            string s = new string(txt[i], 1);
                             RectangleF rf = new RectangleF(x, rcTxt.Y, fx, rcTxt.Height);
 
                             // Each character is placed separately in its own cell, using the
@@ -955,11 +955,11 @@ namespace WelmeRex.ShapeLib.VEShapeMolds
                         && tp.TextFormat.LineAlignment == StringFormatParameter.Alignments.AtEvenInterval)
                     {
                         // Vertical text is spread the same way down the box height.
-                        float fy = rcTxt.Height / tp.DispText.Length;
+                        float fy = rcTxt.Height / txt.Length;
                         float y = rcTxt.Y;
-                        for (int i = 0; i < tp.DispText.Length; i++)
+                        for (int i = 0; i < txt.Length; i++)
                         {
-                            string s = new string(tp.DispText[i], 1);
+                            string s = new string(txt[i], 1);
                             RectangleF rf = new RectangleF(rcTxt.X,y, rcTxt.Width, fy);
 
                             gpStr.AddString(s, f.FontFamily, (int)f.Style, f.Size, rf, sf);
