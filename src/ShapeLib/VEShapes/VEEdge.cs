@@ -152,6 +152,12 @@ namespace WelmeRex.ShapeLib.VEShapes
             
             NullSerialize.Write(w, uid);
 
+            if (vert_ids == null)
+            {
+                w.Write(0);
+                return;
+            }
+
             w.Write(vert_ids.Count);
             foreach (string vtx in vert_ids)
             {
