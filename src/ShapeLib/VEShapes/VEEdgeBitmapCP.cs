@@ -103,12 +103,12 @@ namespace WelmeRex.ShapeLib.VEShapes
 				BitmapImage = null;
 				return;
 			}
-			// GDI+ may need the source stream for the whole life of a Bitmap built from it, and
-			// this stream is disposed right after the Bitmap is created.
+			// GDI+ may need the source stream for the whole life of a Bitmap built from it, so the
+			// image is copied into a Bitmap that does not depend on this stream.
 			using (MemoryStream stream = new MemoryStream(r.ReadBytes(bytes_length)))
 			{
-                Bitmap bmp = new Bitmap(stream);
-                BitmapImage = bmp;
+                using (Bitmap bmp = new Bitmap(stream))
+                    BitmapImage = new Bitmap(bmp);
 			}
 		}
 		public static new VEEdgeBitmapCP ReadCreate(BinaryReader r)
