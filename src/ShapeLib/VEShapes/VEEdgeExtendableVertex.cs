@@ -45,14 +45,14 @@ namespace WelmeRex.ShapeLib.VEShapes
 		//	単純にエッジのExtendableVertexが有効かどうか
 		public virtual bool IsExtendableAdd
 		{
-			// The count is tested with ">" and not ">=", so a list already at the maximum still
-			// allows one more vertex.
+			// The count is tested with ">=", so a list already at the maximum allows no more
+			// vertices.
 			get
 			{
 				//	最大数が指定されていないと無限に追加できる
 				if (MaxVertexNum <= 0) return true;
 				//	最大数指定。多かったら追加できない。
-				if (VertexIDs.Count > MaxVertexNum) return false;
+				if (VertexIDs.Count >= MaxVertexNum) return false;
 				//	追加可能
 				return true;
 			}
