@@ -54,9 +54,9 @@ namespace WelmeRex.ShapeLib.VEShapes
 			FillParam.SetDrawFlagFill(false);
 			FillParam.SetDrawFlagFrame(false);
 
-			// RotationParam is not set here, yet Write and CopyMember dereference it, so it must
-			// be assigned before those calls.
+			// RotationParam is set here, since Write and CopyMember dereference it.
 			ImportSizeParam = new VEEdgeImportSizeParameter(300, 300);
+			RotationParam = new VEEdgeRotationParameter();
 		}
 		public override void Write(BinaryWriter w)
 		{
