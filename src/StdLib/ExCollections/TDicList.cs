@@ -177,8 +177,9 @@ namespace WelmeRex.StdLib.ExCollections
         public Tval Remove(Tkey key)
         {
             Tval val = dic[key];
-            // List.Remove uses Equals and removes only the first match.
-            seq.Remove(val);
+            // The list entry is found by reference, so only this key's instance is removed.
+            int idx = this.GetIdxByVal(val);
+            if (idx >= 0) seq.RemoveAt(idx);
             dic.Remove(key);
             return val;
         }
@@ -439,7 +440,18 @@ namespace WelmeRex.StdLib.ExCollections
             foreach (Tval tmp in this.seq)
             {
                 Tval clone_val = (Tval)(tmp as ICloneable).Clone();
-                Tkey key = this.GetKeyByVal(tmp);
+                Tkey key = default(Tkey);
+                bool found = false;
+                foreach (KeyValuePair<Tkey, Tval> item in dic)
+                {
+                    if (item.Value == tmp && !tbl.dic.ContainsKey(item.Key))
+                    {
+                        key = item.Key;
+                        found = true;
+                        break;
+                    }
+                }
+                if (!found) key = this.GetKeyByVal(tmp);
                 tbl.Add(key, clone_val);
             }
 
