@@ -42,7 +42,8 @@ namespace WelmeRex.StdLib.ExIOs
 					// File.Move fails when the target exists, so the original is moved aside
 					// first.
 					File.Move( SrcFilePath, bakName); // src(exist) -> bak
-					File.Move( TmpFilePath, SrcFilePath); // tmp -> src(not exist)
+					try { File.Move( TmpFilePath, SrcFilePath); } // tmp -> src(not exist)
+					catch { File.Move( bakName, SrcFilePath); throw; } // bak -> src when tmp cannot be moved
 					// Cleared so Dispose no longer deletes the file now at SrcFilePath.
 					TmpFilePath = null;
 					File.Delete( bakName);
