@@ -21,7 +21,7 @@ namespace WelmeRex.ShapeLib.VEShapeElements
 
         public override int EdgeFeat
         {
-            get { return 201; }
+            get { return (int)VEConst.EdgeTypes.EllipseElemCP; }
         }
 
         public override void Write(BinaryWriter w)

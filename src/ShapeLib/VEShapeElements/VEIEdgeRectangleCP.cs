@@ -23,7 +23,7 @@ namespace WelmeRex.ShapeLib.VEShapeElements
 
         public override int EdgeFeat
         {
-            get { return 200; }
+            get { return (int)VEConst.EdgeTypes.RectangleElemCP; }
         }
 
         public PenParameter GdiPenParam { get; set; }

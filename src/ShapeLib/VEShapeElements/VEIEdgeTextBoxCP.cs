@@ -24,7 +24,7 @@ namespace WelmeRex.ShapeLib.VEShapeElements
 
         public override int EdgeFeat
         {
-            get { return 202; }
+            get { return (int)VEConst.EdgeTypes.TextBoxElemCP; }
         }
 
         #region IVEString メンバ

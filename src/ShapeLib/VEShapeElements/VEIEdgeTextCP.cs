@@ -29,7 +29,7 @@ namespace WelmeRex.ShapeLib.VEShapeElements
         {
             get
             {
-                return 203;
+                return (int)VEConst.EdgeTypes.TextElemCP;
             }
         }
         //! テキストパラメータ

@@ -63,7 +63,7 @@ namespace WelmeRex.ShapeLib.VEShapes
 
 		public virtual int EdgeFeat
 		{
-			get { return 0; }
+			get { return (int)VEConst.EdgeTypes.Undefined; }
 		}
 
 		/// <summary>

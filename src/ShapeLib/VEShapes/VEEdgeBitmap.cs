@@ -37,7 +37,7 @@ namespace WelmeRex.ShapeLib.VEShapes
 
 		public override int EdgeFeat
 		{
-			get { return 102; }
+			get { return (int)VEConst.EdgeTypes.BitmapRC; }
 		}
 
 		public Bitmap BitmapImage

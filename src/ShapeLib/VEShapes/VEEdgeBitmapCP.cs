@@ -34,7 +34,7 @@ namespace WelmeRex.ShapeLib.VEShapes
 		{
 		}
 
-		public override int EdgeFeat { get { return 104; } }
+		public override int EdgeFeat { get { return (int)VEConst.EdgeTypes.BitmapCP; } }
 
 		/// <summary>
 		/// Setting a new image disposes the old one first, so a caller must not keep using a bitmap

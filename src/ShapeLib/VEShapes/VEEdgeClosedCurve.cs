@@ -31,7 +31,7 @@ namespace WelmeRex.ShapeLib.VEShapes
 		/// <summary>
 		/// Type code 5 identifies closed curves and must stay distinct from the other edge codes.
 		/// </summary>
-		public override int EdgeFeat { get { return 5; } }
+		public override int EdgeFeat { get { return (int)VEConst.EdgeTypes.ClosedCurve; } }
 
 		public override void Write(BinaryWriter w)
 		{

@@ -29,7 +29,7 @@ namespace WelmeRex.ShapeLib.VEShapes
 		/// Type code 4 identifies curves. It differs from VEEdgeLines' code 2 even though the data
 		/// is the same.
 		/// </summary>
-		public override int EdgeFeat { get { return 4; } }
+		public override int EdgeFeat { get { return (int)VEConst.EdgeTypes.Curve; } }
 
 		public override void Write(BinaryWriter w)
 		{

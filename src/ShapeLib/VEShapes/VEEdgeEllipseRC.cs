@@ -28,7 +28,7 @@ namespace WelmeRex.ShapeLib.VEShapes
 		/// <summary>
 		/// Type code 7 identifies ellipses. The bounding data is the rectangle base's.
 		/// </summary>
-		public override int EdgeFeat { get { return 7; } }
+		public override int EdgeFeat { get { return (int)VEConst.EdgeTypes.EllipseRC; } }
 
 		public override void Write(BinaryWriter w)
 		{

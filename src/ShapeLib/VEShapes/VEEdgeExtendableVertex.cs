@@ -35,7 +35,7 @@ namespace WelmeRex.ShapeLib.VEShapes
 		{
 		}
 
-		public override int EdgeFeat { get { return 2; } }
+		public override int EdgeFeat { get { return (int)VEConst.EdgeTypes.Lines; } }
 
 		public bool IsFixed { get { return is_fixed; } set { is_fixed = value; } }
 		public int MinVertexNum { get { return vert_num_min; } set { vert_num_min = value; } }

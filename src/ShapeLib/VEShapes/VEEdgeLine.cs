@@ -33,7 +33,7 @@ namespace WelmeRex.ShapeLib.VEShapes
 		/// <summary>
 		/// Type code 1. A multi-point line uses 2.
 		/// </summary>
-		public override int EdgeFeat { get { return 1; } }
+		public override int EdgeFeat { get { return (int)VEConst.EdgeTypes.Line; } }
 
 
         public PenParameter GdiPenParam { get; set; }

@@ -33,7 +33,7 @@ namespace WelmeRex.ShapeLib.VEShapes
 		/// <summary>
 		/// Code 2 repeats the parent's value. Subclasses replace it with their own codes.
 		/// </summary>
-		public override int EdgeFeat { get { return 2; } }
+		public override int EdgeFeat { get { return (int)VEConst.EdgeTypes.Lines; } }
 
 
         public PenParameter GdiPenParam { get; set; }

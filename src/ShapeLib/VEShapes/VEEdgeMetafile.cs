@@ -35,7 +35,7 @@ namespace WelmeRex.ShapeLib.VEShapes
 		{
 		}
 
-		public override int EdgeFeat { get { return 101; } }
+		public override int EdgeFeat { get { return (int)VEConst.EdgeTypes.MetafileRC; } }
 
 		/// <summary>
 		/// The old metafile is disposed when replaced. Callers must not keep using a metafile after

@@ -30,7 +30,7 @@ namespace WelmeRex.ShapeLib.VEShapes {
 		/// Must match case 9 in VEShapeSerializer.readVEEdge, or saved edges of this kind cannot be
 		/// loaded.
 		/// </summary>
-		public override int EdgeFeat { get { return 9; } }
+		public override int EdgeFeat { get { return (int)VEConst.EdgeTypes.TextP2; } }
 
 		public VETextParameter TextParam { get; set; }
 		public DrawGravityParameter DrawGravityParam { get; set;}

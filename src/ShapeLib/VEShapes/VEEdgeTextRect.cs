@@ -21,7 +21,7 @@ namespace WelmeRex.ShapeLib.VEShapes {
 		public VEEdgeTextRect(string id) : base(id) { }
 		public VEEdgeTextRect() : base() { }
 
-		public override int EdgeFeat { get { return 8; } }
+		public override int EdgeFeat { get { return (int)VEConst.EdgeTypes.TextRect; } }
 
 		public VETextParameter TextParam { get; set; }
 
