@@ -35,7 +35,7 @@ namespace WelmeRex.ShapeLib.VEShapeElements
 
                 // The ID is stored as a separate string copy, so later changes to the caller's
                 // reference are not shared.
-                sp_id = (string)string.Copy(value);
+                sp_id = string.Copy(value);
             }
         }
         protected string ep_id;
@@ -49,7 +49,7 @@ namespace WelmeRex.ShapeLib.VEShapeElements
             {
                 if (value == null) { ep_id = null; return; }
 
-                ep_id = (string)string.Copy(value);
+                ep_id = string.Copy(value);
             }
         }
 

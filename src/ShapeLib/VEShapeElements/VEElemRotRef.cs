@@ -31,7 +31,7 @@ namespace WelmeRex.ShapeLib.VEShapeElements
             {
                 if (value == null) { base_vert_id = null; return; }
 
-                base_vert_id = (string)string.Copy(value);
+                base_vert_id = string.Copy(value);
             }
         }
 
