@@ -308,12 +308,17 @@ namespace WelmeRex.Tests
                 Assert.Null(f.Model.FileName);
                 Assert.Equal(2, asked.Count);
 
-                f.Answer = FileDialog(isd);
+                // Open drops what was drawn (No to saving) and its undo history.
+                f.Draw("menuShapeRect_Click", P3, P4);
+                f.Answer = Either(Message(asked, "No"), FileDialog(isd));
                 f.On("menuFileOpen_Click");
                 Assert.Equal(isd, f.Model.FileName);
                 Assert.Contains(isd, f.Text);
                 Assert.False(f.Model.IsModified);
                 Assert.Equal(new[] { typeof(ShapeRectangle), typeof(ShapeEllipse) }, f.Shapes.Select(s => s.GetType()).ToArray());
+                Assert.False(f.Ctrl.IsUndoable);
+                f.Key(Keys.Control | Keys.Z);
+                Assert.Equal(2, f.Shapes.Count);
                 Assert.Equal(f.LP(P2), ((ShapeBase)f.Shapes[0]).GetVertexEP().GetPos(f.Shapes[0]));
                 Assert.True(f.Model.PageSize.Landscape);
                 Assert.Equal(land.PageRect.Size, f.Grid.PageParam.PageArea.Size);
@@ -356,7 +361,7 @@ namespace WelmeRex.Tests
                 f.Draw("menuShapeRect_Click", P3, P4);
                 f.Answer = Message(asked, "Cancel");
                 f.On("menuFileExit_Click");
-                Assert.Equal(3, asked.Count);
+                Assert.Equal(4, asked.Count);
                 Assert.False(f.IsDisposed);
                 Assert.True(f.Visible);
             }, show: true);

@@ -419,6 +419,10 @@ namespace WelmeRex.Beldavia.BeldaviaDrawTool
                     "ドローツール", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
+
+            //!< 開いた図面は空の履歴で始める
+            controller = new AdtController( model );
+            view.RefController = controller;
         }
 
         /// <summary>
