@@ -827,7 +827,7 @@ namespace WelmeRex.Tests
         {
             With(f =>
             {
-                // Undo moves from Ctrl+Z to F7; Ctrl+C, taken by another command, is refused.
+                // Undo moves from Ctrl+Z to F7; Ctrl+C, taken by another command, is refused; F8 moves to the back.
                 var shown = new List<string>();
                 f.Answer = Either(
                     On<KeyCustomizeForm>(d =>
@@ -840,18 +840,27 @@ namespace WelmeRex.Tests
                         Ctl<Button>(d, "buttonAssign").PerformClick();
                         Raise(key, "OnKeyDown", new KeyEventArgs(Keys.F7));
                         Ctl<Button>(d, "buttonAssign").PerformClick();
+                        Ctl<ListView>(d, "listCommand").Items.Cast<ListViewItem>()
+                            .Single(i => i.Text == ShortcutCommand.GetCommandName(ShortcutCommand.Coms.EditMoveBack)).Selected = true;
+                        Raise(key, "OnKeyDown", new KeyEventArgs(Keys.F8));
+                        Ctl<Button>(d, "buttonAssign").PerformClick();
                         Ctl<Button>(d, "buttonOK").PerformClick();
                     }),
                     Message(shown));
                 f.On("menuToolKeySetting_Click");
                 Assert.Single(shown);
                 Assert.Equal("F7", f.Item<ToolStripMenuItem>("menuEditUndo").ShortcutKeyDisplayString);
+                Assert.Equal("F8", f.Item<ToolStripMenuItem>("menuEditShapeToBack").ShortcutKeyDisplayString);
 
                 f.Draw("menuShapeRect_Click", P1, P2);
                 Assert.False(f.Key(Keys.Control | Keys.Z));
                 Assert.Single(f.Model.DocShapes.Seq);
                 Assert.True(f.Key(Keys.F7));
                 Assert.Empty(f.Model.DocShapes.Seq);
+                var rect = f.Draw("menuShapeRect_Click", P1, P2);
+                var ellipse = f.Draw("menuShapeEllipse_Click", P1, P2);
+                Assert.True(f.Key(Keys.F8));
+                Assert.Equal(new[] { ellipse, rect }, f.Shapes);
 
                 // The wheel zooms once the dialog says so; what the dialog leaves alone stays.
                 f.Env.SelectMargin = 9;

@@ -250,6 +250,10 @@ namespace WelmeRex.Beldavia.BeldaviaDrawTool
             menuEditDelete.ShortcutKeyDisplayString = str;
             str = KeyBind.ShortcutKeyStr(ShortcutCommand.Coms.EditProp);
             menuEditShapeProp.ShortcutKeyDisplayString = str;
+            str = KeyBind.ShortcutKeyStr(ShortcutCommand.Coms.EditMoveFront);
+            menuEditShapeToFront.ShortcutKeyDisplayString = str;
+            str = KeyBind.ShortcutKeyStr(ShortcutCommand.Coms.EditMoveBack);
+            menuEditShapeToBack.ShortcutKeyDisplayString = str;
             str = KeyBind.ShortcutKeyStr(ShortcutCommand.Coms.EditCustomData);
             menuEditCustomData.ShortcutKeyDisplayString = str;
             str = KeyBind.ShortcutKeyStr(ShortcutCommand.Coms.ViewZoomIn);
@@ -1114,8 +1118,7 @@ namespace WelmeRex.Beldavia.BeldaviaDrawTool
             }
 
             // A bound shortcut returns true so the key is consumed and does not also reach the
-            // focused control. A binding whose command has no case here falls through to the base
-            // handling.
+            // focused control.
             if (KeyBind.IsExistShortcut(keyData))
             {
                 ShortcutCommand.Coms com;
@@ -1160,6 +1163,12 @@ namespace WelmeRex.Beldavia.BeldaviaDrawTool
                         return true;
                     case ShortcutCommand.Coms.EditProp:
                         view.ShapeProperty();
+                        return true;
+                    case ShortcutCommand.Coms.EditMoveFront:
+                        view.ShapeZMoveTop();
+                        return true;
+                    case ShortcutCommand.Coms.EditMoveBack:
+                        view.ShapeZMoveBack();
                         return true;
                     case ShortcutCommand.Coms.EditCustomData:
                         view.ShapeCustomData();
