@@ -761,14 +761,24 @@ namespace WelmeRex.Tests
         {
             With(f =>
             {
+                // At this size the zoom steps show and hide the bars; each bar's page is what is visible.
+                f.Size = new Size(1000, 1000);
+                var hs = f.Grid.Decorator.HScroll;
+                var vs = f.Grid.Decorator.VScroll;
+                Action<string> zoom = handler =>
+                {
+                    f.On(handler);
+                    var visible = ((DrawingGridControl)f.Canvas).VisibleAreaLU();
+                    Assert.Equal(visible.Size, new Size(hs.LargeChange, vs.LargeChange));
+                };
                 var lus = f.View.LogicalUnit;
                 float s0 = lus.Scaling;
-                f.On("menuViewZoomIn_Click");
+                zoom("menuViewZoomIn_Click");
                 Assert.True(lus.Scaling > s0);
-                f.On("menuViewZoomOut_Click");
-                f.On("menuViewZoomOut_Click");
+                zoom("menuViewZoomOut_Click");
+                zoom("menuViewZoomOut_Click");
                 Assert.True(lus.Scaling < s0);
-                f.On("menuViewZoomIn_Click");
+                zoom("menuViewZoomIn_Click");
                 Assert.Equal(s0, lus.Scaling);
 
                 var y0 = lus.Position.Y;
@@ -776,8 +786,8 @@ namespace WelmeRex.Tests
                 Assert.True(lus.Position.Y > y0);
                 Assert.Equal(s0, lus.Scaling);
 
-                // End on the focused scroll bar takes the view to the far end.
-                var hs = f.Grid.Decorator.HScroll;
+                // End on the focused scroll bar takes the view to the far end of the zoomed page.
+                zoom("menuViewZoomIn_Click");
                 var x0 = lus.Position.X;
                 hs.Focus();
                 f.Press("End");

@@ -364,12 +364,9 @@ namespace WelmeRex.GuiLib.DrawingGrids
         /// </summary>
         public void ZoomIn()
         {
-            // The scroll ranges are rebuilt before the layout here, which is the reverse of the
-            // order used in the constructor, so the ranges use the visible area measured before
-            // the scrollbar visibility changes.
             PageParam.Lus.ScalingIndex++;
-            UpdateScrollSize();
             UpdateLayout();
+            UpdateScrollSize();
             UpdateRuler();
             OnViewScaleChanged();
         }
@@ -380,8 +377,8 @@ namespace WelmeRex.GuiLib.DrawingGrids
         public void ZoomOut()
         {
             PageParam.Lus.ScalingIndex--;
-            UpdateScrollSize();
             UpdateLayout();
+            UpdateScrollSize();
             UpdateRuler();
             OnViewScaleChanged();
         }
