@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Linq;
 using WelmeRex.DrawUtil.DrawUtils;
+using WelmeRex.GuiLib.Rulers;
 using Xunit;
 
 namespace WelmeRex.Tests
@@ -138,6 +140,15 @@ namespace WelmeRex.Tests
             Assert.Equal(new[] { A, B, C }, LineChecker.NormalizePolygon(new[] { A, A, B, C, C, A, A }));
             Assert.Equal(new[] { A, B, C, B }, LineChecker.NormalizePolygon(new[] { A, B, C, B }));
             Assert.Equal(new[] { A }, LineChecker.NormalizePolygon(new[] { A, A, A }));
+        }
+
+        // ---- RulerScale ----
+
+        [Fact]
+        public void MouseMoveTrim_RoundsToTheNearestStepOnBothSidesOfZero()
+        {
+            var rs = new RulerScale();   // step 10
+            Assert.Equal(new[] { 20, 10, -20, -10 }, new[] { 16, 14, -16, -14 }.Select(rs.MouseMoveTrim));
         }
     }
 }

@@ -140,12 +140,13 @@ namespace WelmeRex.GuiLib.Rulers
 
 		/// <summary>
 		/// Rounds src to the nearest multiple of mov_step; an exact half rounds down. Example with
-		/// step 10: 15 gives 10 and 16 gives 20. For negative src the remainder is negative, so it
-		/// always moves toward zero.
+		/// step 10: 15 gives 10 and 16 gives 20. The remainder is taken as non-negative, so negative
+		/// src rounds the same way: -16 gives -20 and -14 gives -10.
 		/// </summary>
 		public int MouseMoveTrim(int src)
 		{
 			int mod = src % mov_step;
+			if (mod < 0) mod += mov_step;
 			if (mod == 0) return src;
 			int hmov = mov_step / 2;
 			if (mod > hmov)
