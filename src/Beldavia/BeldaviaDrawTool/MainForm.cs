@@ -1196,9 +1196,6 @@ namespace WelmeRex.Beldavia.BeldaviaDrawTool
             using (Matrix work_mat = new Matrix())
             {
                 #region 各ページの印刷可能領域の左上を0,0にする
-                // Print preview draws from the physical page corner, but a real printer's Graphics
-                // starts at the printable area. That is why the hard-margin shift is applied only
-                // when not previewing.
                 // Matrix.Translate and Scale prepend by default, so the last call here applies
                 // first to drawing coordinates. Reordering these calls changes which unit each
                 // offset is in.
@@ -1214,6 +1211,9 @@ namespace WelmeRex.Beldavia.BeldaviaDrawTool
                 _hmx *= 25.4f;
                 _hmy *= 25.4f;
 
+                // Print preview draws from the physical page corner, but a real printer's Graphics
+                // starts at the printable area. That is why the hard-margin shift is applied only
+                // when not previewing.
                 if (sender is PrintDocument &&
                     !((PrintDocument)sender).PrintController.IsPreview)
                 {

@@ -135,7 +135,7 @@ namespace WelmeRex.ShapeLib.VEShapeElements
         /// <returns></returns>
         public static VEElemRotation ReadCreate(BinaryReader r)
         {
-            // Codes 300 and 301 select the two rotation kinds; any other code throws.
+            // Codes 300, 301, 302 and 304 select the rotation kinds; any other code throws.
             int tp = r.ReadInt32();
             switch (tp)
             {
@@ -148,6 +148,16 @@ namespace WelmeRex.ShapeLib.VEShapeElements
                     VEElemRotP2 rp2 = new VEElemRotP2();
                     rp2.Read(r);
                     return rp2;
+
+                case 302:
+                    VEElemRotRef rr = new VEElemRotRef();
+                    rr.Read(r);
+                    return rr;
+
+                case 304:
+                    VEElemRotRefIdx rri = new VEElemRotRefIdx();
+                    rri.Read(r);
+                    return rri;
 
                 default:
                     throw new VerException(typeof(VEElemRotation));

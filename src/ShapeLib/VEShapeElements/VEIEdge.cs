@@ -70,7 +70,7 @@ namespace WelmeRex.ShapeLib.VEShapeElements
         }
 
         /// <summary>
-        /// Codes 200 to 202 are handled here; every other code is passed to VEEdge.ReadCreate.
+        /// Codes 200 to 203 are handled here; every other code is passed to VEEdge.ReadCreate.
         /// </summary>
         public static new VEEdge ReadCreate(BinaryReader r, int edge_kind)
         {
@@ -81,7 +81,8 @@ namespace WelmeRex.ShapeLib.VEShapeElements
                 case 201:
                     return VEIEdgeEllipseCP.ReadCreate(r);
                 case 202:
-                    // Code 202 is handled by VEIEdgeTextCP.
+                    return VEIEdgeTextBoxCP.ReadCreate(r);
+                case 203:
                     return VEIEdgeTextCP.ReadCreate(r);
                 default:
                     break;
