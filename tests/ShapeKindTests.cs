@@ -25,12 +25,14 @@ namespace WelmeRex.Tests
             {
                 using (var rig = new ShapeViewRig())
                 {
+                    var pdf = ShapePdf.CreateShape();   // from the template; shows page 2 of its file
+                    pdf.GetEdgeMain().CreatePdfDoc(null, 210, 297, 2);
                     var kinds = new ShapeBase[]
                     {
                         ShapeLines.CreateShape(), ShapeCurve.CreateShape(), ShapePolygon.CreateShape(),
                         ShapeClosedCurve.CreateShape(), ShapeRectangle.CreateShape(), ShapeEllipse.CreateShape(),
                         ShapeTextRect.CreateShape(), ShapeTextLine.CreateShape(), ShapeBitmap.CreateShape(),
-                        ShapeMetafile.CreateShape(), ShapePdf.CreateShape(),
+                        ShapeMetafile.CreateShape(), pdf,
                     };
                     for (int i = 0; i < kinds.Length; i++)
                     {
@@ -54,6 +56,7 @@ namespace WelmeRex.Tests
                         Assert.Equal(saved[i], opened[i]);
                     }
                     Assert.Equal(saved.Count, rig.View.ShapeMolds.Count);   // the view rebuilt a mold for each
+                    Assert.Equal(2, opened.OfType<ShapePdf>().Single().GetEdgeMain().PdfPageNo);
                 }
             }
             finally

@@ -433,7 +433,7 @@ namespace WelmeRex.Beldavia.BeldaviaShapeCommons
 			base.Write(w);
 			// Format version written after the base data; Read rejects any other value, so
 			// changing the layout needs a new version number.
-			w.Write(1);		// version
+			w.Write(2);		// version
 			int length;
 			// A null image is stored as length 0 with no bytes, and Read turns length 0 back into
 			// null, so an empty array also reloads as null.
@@ -449,9 +449,9 @@ namespace WelmeRex.Beldavia.BeldaviaShapeCommons
 				w.Write(PdfByteImage);
 			}
 
-			// PdfPageNo is not written, so a loaded shape always renders page 0.
 			w.Write(PdfWidthMM);
 			w.Write(PdfHeightMM);
+			w.Write(PdfPageNo);
 		}
 
 		/// <summary>
@@ -464,7 +464,7 @@ namespace WelmeRex.Beldavia.BeldaviaShapeCommons
 
 			// check version
 			int ver = r.ReadInt32();
-			if (ver != 1)
+			if (ver != 1 && ver != 2)
 			{
 				throw new VerException(typeof(VEEdgeMetafile));
 			}
@@ -480,6 +480,8 @@ namespace WelmeRex.Beldavia.BeldaviaShapeCommons
 			}
 			PdfWidthMM = (double )r.ReadDouble();
 			PdfHeightMM = (double)r.ReadDouble();
+			// Version 1 did not store the page, which always rendered page 0.
+			PdfPageNo = (ver == 1) ? 0 : r.ReadInt32();
 
 			// The document is rebuilt from the bytes just read; with no bytes PdfDoc stays null
 			// and drawing shows only the frame.
