@@ -107,13 +107,28 @@ namespace WelmeRex.StdLib.ExCollections
 		}
 
 		/// <summary>
-		/// seq.Remove finds the first node whose value equals v, so values that compare equal under
-		/// Equals can remove the wrong node.
+		/// Finds the node holding this very object. LinkedList.Find and Remove match by Equals and
+		/// can take the node of another value that only compares equal.
 		/// </summary>
+		protected LinkedListNode<Tval> FindNode(Tval val)
+		{
+			for (LinkedListNode<Tval> node = seq.First; node != null; node = node.Next)
+			{
+				if (node.Value == val) return node;
+			}
+			return null;
+		}
+
+		protected void RemoveNode(Tval val)
+		{
+			LinkedListNode<Tval> node = FindNode(val);
+			if (node != null) seq.Remove(node);
+		}
+
 		public Tval Remove(Tkey key)
 		{
 			Tval v = dic[key];
-			seq.Remove(v);
+			RemoveNode(v);
 			dic.Remove(key);
 			return v;
 		}
@@ -161,9 +176,9 @@ namespace WelmeRex.StdLib.ExCollections
 
 		public bool Replace(Tval old_val, Tval new_val)
 		{
-			// Find matches with Equals while GetKeyByVal below matches by reference, so an equal
-			// but distinct old_val can pass here and then throw KeyNotFoundException.
-			LinkedListNode<Tval> node = seq.Find(old_val);
+			// Both the node and the key are found by reference, so an equal copy that is not
+			// stored returns false.
+			LinkedListNode<Tval> node = FindNode(old_val);
 
 			if(node == null)
 			{
@@ -194,7 +209,7 @@ namespace WelmeRex.StdLib.ExCollections
 		{
 			Tval ret = dic[key];
 
-			LinkedListNode<Tval> node = seq.Find(ret);
+			LinkedListNode<Tval> node = FindNode(ret);
 
 			if(node == null)
 			{
@@ -227,7 +242,7 @@ namespace WelmeRex.StdLib.ExCollections
 
 			Tval ret = dic[old_key];
 
-			LinkedListNode<Tval> node = seq.Find(ret);
+			LinkedListNode<Tval> node = FindNode(ret);
 
 			if(node == null)
 			{
@@ -250,8 +265,6 @@ namespace WelmeRex.StdLib.ExCollections
 		{
 			IEnumerator<Tval> olde = olds.GetEnumerator();
 			IEnumerator<Tval> newe = news.GetEnumerator();
-			olde.Reset();
-			newe.Reset();
 
 			// Pairs are consumed in step; news should be at least as long as olds. Replacements
 			// made before a failure are not rolled back.
@@ -276,14 +289,14 @@ namespace WelmeRex.StdLib.ExCollections
 		public void ToFront(Tkey k)
 		{
 			Tval v = dic[k];
-			seq.Remove(v);
+			RemoveNode(v);
 			seq.AddFirst(v);
 		}
 
 		public void ToBack(Tkey k)
 		{
 			Tval v = dic[k];
-			seq.Remove(v);
+			RemoveNode(v);
 			seq.AddLast(v);
 		}
 
